@@ -1,0 +1,55 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+
+/// <summary>
+/// Static front for a lazily created analytics queue.
+/// </summary>
+public class Analytics
+{
+
+	static AnalyticsQueueMobile _analyticsQueue;
+		
+	public static bool RuntimeDisableAnayltics { get; set; }
+
+	public static AnalyticsQueueMobile Queue
+	{
+		get
+		{
+			if (_analyticsQueue == null)
+			{
+				_analyticsQueue = new AnalyticsQueueMobile();
+			}
+			return _analyticsQueue;
+		}
+	}
+
+	/// <summary>
+	/// This overload enqueues even when analytics are disabled at runtime; only the dictionary
+	/// overload checks the flag.
+	/// </summary>
+	public static void SendEvent(string eventType, params object[] fields)
+	{
+		Queue.Enqueue(eventType, fields);
+	}
+	
+	public static void SendEvent(string eventType, Dictionary<string,object> fields)
+	{
+		if(RuntimeDisableAnayltics)
+		{
+			return;
+		}
+		Queue.Enqueue(eventType, fields);
+	}
+	
+	/// <summary>
+	/// The event is queued later, when the deferred callback runs, not now.
+	/// </summary>
+	public static void SendDefferedEvent(string eventType, params object[] fields)
+	{
+		DefferredCallbackManager.AddCallback(() => 
+		                                     { 
+			SendEvent(eventType, fields);
+		});
+	}	
+}

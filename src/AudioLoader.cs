@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class AudioLoader : MonoBehaviour
+{
+    public string _AudioPrefab;
+
+    GameObject _instantiatedObject;
+
+    void Awake()
+    {
+        Refresh();
+
+        // Removed in OnDestroy, so the static callback does not keep a destroyed loader.
+        AudioMuteManager.StateChangedCallback += Refresh;
+    }
+
+    void OnDestroy()
+    {
+        AudioMuteManager.StateChangedCallback -= Refresh;
+    }
+
+    /// <summary>
+    /// Runs on load and whenever the fully-muted state flips.
+    /// </summary>
+    void Refresh()
+    {
+        if(!AudioMuteManager.CompletelyMuted)
+        {
+            var obj = Resources.Load<GameObject>(_AudioPrefab);
+            _instantiatedObject = GameObjectUtils.Instantiate(obj);
+        }
+        else if(_instantiatedObject)
+        {
+            NGUITools.Destroy(_instantiatedObject);
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// Starts the gold count-up when the event fires and runs it over the attached timeline effect's
+/// duration.
+/// </summary>
+public class CountUpGold : EventReceiver
+{
+	public CountUpGoldHelper _CountUpGoldHelper;
+
+	public override void Trigger()
+	{
+		float duration = GetComponent<TimelineEffect>().duration;
+		_CountUpGoldHelper.StartTransition(duration);
+	}
+}

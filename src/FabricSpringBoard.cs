@@ -1,0 +1,98 @@
+using UnityEngine;
+using Fabric;
+using System;
+
+/// <summary>
+/// Runs in edit mode too; the callback is only hooked while playing.
+/// </summary>
+[ExecuteInEditMode]
+public class FabricSpringBoard : MonoBehaviour
+{
+    public FabricSpringBoard()
+	{
+	}
+	
+	private void Awake()
+	{
+		this.Refresh();
+
+        if (Application.isPlaying)
+        {
+            AudioMuteManager.StateChangedCallback += Refresh;
+        }
+	}
+
+    public void Refresh()
+    {
+        // Swaps the whole audio setup: the silent one when both channels are muted, else the full
+        // one.
+        FabricManager fm = GetFabricManagerInEditor();
+
+        Debug.Log("FabricSpringBoard::Refresh");
+
+        if (fm)
+        {
+            Debug.Log(fm as object);
+            // Need to delete the freakin thing
+            NGUITools.Destroy(fm.gameObject);
+            // Clears the EventManager singleton so the destroyed setup's instance is not reused.
+            FabricUtils.ClearFabricEventManagerInstance();
+            fm = null;
+            Debug.Log("FabricSpringBoard::Refresh::Removing Old");
+        }
+
+        if (!fm)
+        {
+            Debug.Log("FabricSpringBoard::Refresh::Adding New");
+            GameObject o = null;
+            if (AudioMuteManager.CompletelyMuted)
+            {
+                o = Resources.Load("Audio_Mute", typeof(GameObject)) as GameObject;
+                Debug.Log("FabricSpringBoard::Refresh::Adding Muted");
+            }
+            else
+            {
+                o = Resources.Load("Audio", typeof(GameObject)) as GameObject;
+                Debug.Log("FabricSpringBoard::Refresh::Adding Normal");
+            }
+
+            // If the prefab is missing, LastLoadedFabricManager keeps its previous value.
+            if (o)
+            {
+                GameObject fm_correct = UnityEngine.Object.Instantiate(o) as GameObject;
+                LastLoadedFabricManager = fm_correct.GetComponent<FabricManager>();
+            }
+        }
+        else
+        {
+            LastLoadedFabricManager = fm;
+        }
+    }
+
+    public static FabricManager LastLoadedFabricManager { get; set; }
+
+    void OnDestroy()
+    {
+        // Cleared so no reference to a destroyed manager stays in the static property.
+        LastLoadedFabricManager = null;
+
+        if (Application.isPlaying)
+        {
+            AudioMuteManager.StateChangedCallback -= Refresh;
+        }
+    }
+
+    public static FabricManager GetFabricManagerInEditor()
+    {
+        // FindObjectsOfTypeAll also returns inactive objects, so those hidden in the hierarchy are
+        // skipped and the first other match wins.
+        FabricManager[] a = Resources.FindObjectsOfTypeAll(typeof(FabricManager)) as FabricManager[];
+        for (int i = 0; i < a.Length; i++)
+        {
+            if (a[i].gameObject != null && a[i].hideFlags != HideFlags.HideInHierarchy)
+                return a[i];
+        }
+        return null;
+    }
+
+}

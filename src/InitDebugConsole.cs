@@ -1,0 +1,17 @@
+using UnityEngine;
+using Opencoding.Console;
+
+/// <summary>
+/// Calls the console loader on Awake.
+/// </summary>
+public class InitDebugConsole : MonoBehaviour
+{
+	public static void LoadDebugConsole()
+	{
+	}
+
+	void Awake()
+	{
+		LoadDebugConsole();
+	}
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Start and Update are empty, so this component has no behaviour.
+/// </summary>
+public class LoadingScreenEvents : MonoBehaviour
+{
+	private void Start ()
+	{
+	}
+	
+	private void Update () 
+    {
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class OnDestroyTrigger : EventTrigger 
+{
+    void OnDestroy()
+    {
+        // Fires while this object is being destroyed.
+        TriggerEvent();
+    }
+	
+}

@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class ToggleMuteAudio : MonoBehaviour
+{
+    public AudioMuteManager.MuteType _MuteType;
+
+    /// <summary>
+    /// Needs an NGUIToggleButton on the same object. ON means unmuted: the ON trigger sets the
+    /// muted state and the OFF trigger clears it.
+    /// </summary>
+    void Awake()
+    {
+        var t = GetComponent<NGUIToggleButton>();
+
+        t.StartingState = (AudioMuteManager.GetMutedState(_MuteType) ? ToggleState.OFF : ToggleState.ON);
+
+        t._ToggleON.Trigger.Triggered += () =>
+        {
+            AudioMuteManager.SetMutedState(_MuteType, true);
+        };
+
+        t._ToggleOFF.Trigger.Triggered += () =>
+        {
+            AudioMuteManager.SetMutedState(_MuteType, false);
+        };
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+using UnityEngine;
+
+public static class Vector2Extensions
+{
+    public static float RandomFloat(this Vector2 vector2)
+    {
+        // x is the lower bound and y the upper; both are inclusive for floats.
+        return UnityEngine.Random.Range( vector2.x, vector2.y );
+    }
+}

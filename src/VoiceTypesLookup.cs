@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Asset holding the list of voice type names.
+/// </summary>
+public class VoiceTypesLookup : SingletonAsset<VoiceTypesLookup> 
+{
+	public string[] _VoiceNames;
+}
