@@ -8,7 +8,7 @@ public class EnumArrayAttribute : PropertyAttribute {
 	public Type _enum;
 	public bool _foldout;
 	
-	public EnumArrayAttribute(Type inEnum, bool foldout) {
+	public EnumArrayAttribute(Type inEnum, bool foldout = false) {
 		_enum = inEnum;
 		_foldout = foldout;
 	}

@@ -206,7 +206,7 @@ public class FyberManager : SceneSingleton<FyberManager>
 
 		// The video only starts after this server check succeeds, and any failure goes to the
 		// error popup.
-		new SimpleStringHttpServiceRequest("http://game-server.example/", "/battle-braves/check/", HttpMethod.GET){
+		new SimpleStringHttpServiceRequest(GameConfig.ServerAddress, "/battle-braves/check/", HttpMethod.GET){
 			SkipSignatureVerificationForThisRequest = true,
 			SuccessCallback = ShowVideoOnline,
 			FailureCallback = SomethingWentWrong,

@@ -17,6 +17,25 @@ public class Notifications : LazilyCreatedSceneSingleton<Notifications>
 			CheckForLocalNotifications(true);
 		}
 	}
+
+	System.DateTime _sessionStart;
+	System.DateTime _wentToBackground;
+
+	/// <summary>
+	/// Launch starts the analytics session once every object of the scene is awake and the save is
+	/// loaded.
+	/// </summary>
+	private void Start ()
+	{
+		StartSession();
+	}
+
+	private void StartSession ()
+	{
+		_sessionStart = System.DateTime.UtcNow;
+		PlayerProgress progress = SelfInstantiatingSingleton<PlayerProgress>.Instance;
+		WA.session_started(SystemInfo.deviceModel, SystemInfo.graphicsDeviceName, SystemInfo.operatingSystem, !AudioMuteManager.CompletelyMuted, progress.NumberOfUnlockedWarriors, progress.TotalCoins, progress.BestScore);
+	}
 	
 	private void OnApplicationQuit()
 	{
@@ -34,10 +53,17 @@ public class Notifications : LazilyCreatedSceneSingleton<Notifications>
 		
 		if (zPaused)
 		{
+			_wentToBackground = System.DateTime.UtcNow;
+			WA.session_ended((int)(_wentToBackground - _sessionStart).TotalSeconds);
 			SendQueuedMessages();
 		}
 		else
 		{
+			// A short spell in the background continues the session.
+			if ((System.DateTime.UtcNow - _wentToBackground).TotalSeconds > WAPriorities.Instance._MinTimeBetweenSessionsInSeconds)
+			{
+				StartSession();
+			}
 			CheckForLocalNotifications(false);
 		}
 	}	

@@ -64,6 +64,7 @@ public class PauseScreen : SceneSingleton< PauseScreen >
 			{
 				_allowPausing = false;
 			}
+			_pauseButton.SetActive(enableButton);
 		}
 	}
 

@@ -1,0 +1,5 @@
+public enum HttpMethod
+{
+	GET,
+	POST,
+}

@@ -1,0 +1,5 @@
+public enum LoadMethod
+{
+	Synchronous,
+	Asynchronous,
+}

@@ -1,0 +1,5 @@
+public enum MaterialType
+{
+	Body,
+	Teeth,
+}

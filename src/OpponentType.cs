@@ -1,0 +1,6 @@
+public enum OpponentType
+{
+	Minion,
+	Enemy,
+	Warrior,
+}

@@ -1,0 +1,5 @@
+public enum WarriorGender
+{
+	Male,
+	Female,
+}
