@@ -18,6 +18,7 @@ public partial class GameScene
 
 	GameObject _ui;
 	GameObject _fightStart;
+	Timeline _popupOn;
 	readonly List<TL_VirtualTargetList.Target> _targets = new List<TL_VirtualTargetList.Target>();
 
 	void Load()
@@ -168,31 +169,32 @@ public partial class GameScene
 		Toggle(summonState, 1, needCoins, summon);
 		GameObject summonHint = Hidden(Label(menu, "SummonHint", "You have enough coins: summon a warrior!"));
 
-		// Bonus chest: claimed, the coins land half a second later; then the reminder popup (or not).
+		// Bonus chest: claimed, it opens on its own screen, the coins land half a second later, then
+		// the reminder popup shows or the main menu comes back.
 		GameObject claim = Button(menu, "ClaimChest");
 		GameObject ready = Label(menu, "ChestReady", "Bonus chest ready!");
 		GameObject timer = Label(menu, "ChestTimer", "Next chest in ###");
 		Add<SetLabelToBonusChestTimeRemaining>(timer);
 		_quiet.Add(timer.GetComponent<UILabel>());
-		GameObject chestCoins = Hidden(StatLabel(menu, "ChestCoins", "+### coins!", Stat.CoinsWon));
 		Timeline chestState = States(menu, "ChestState", "Available", "NotAvailable");
 		Add<SetTimelineToBonusChestState>(chestState.gameObject);
-		Toggle(chestState, 0, claim, timer);
-		Show(Fx(chestState, 0f), ready);
-		Toggle(chestState, 1, timer, claim);
-		Hide(Fx(chestState, 1f), ready);
+		Toggle(chestState, 0, new[] { claim, ready }, timer);
+		Toggle(chestState, 1, new[] { timer }, claim, ready);
+		GameObject chest = Popup("BonusChest", 0.25f);
+		Label(chest, "ChestOpens", "The chest opens...");
+		GameObject chestCoins = Hidden(StatLabel(chest, "ChestCoins", "+### coins!", Stat.CoinsWon));
+		Hide(Fx(_popupOn, 0f), chestCoins);
 		Timeline claiming = Tl(menu, "ClaimSequence");
 		PlayTimeline play = Add<PlayTimeline>(claim);
 		play.timeline = claiming;
 		play.playFromStart = true;
 		GameObject fx = Fx(claiming, 0f);
 		Add<LootChestControllerEvent>(fx);
+		SwitchTo(fx, "BonusChest");
 		Hide(fx, claim, ready);
 		Sound(fx, "UI/ChestOpen");
-		fx = Fx(claiming, 0.6f);
-		Show(fx, chestCoins);
-		Add<ReminderPopupEvents>(fx)._Type = ReminderPopupEvents.EventType.AttemptToShowReminderPopup;
-		Hide(Fx(claiming, 3f), chestCoins);
+		Show(Fx(claiming, 0.6f), chestCoins);
+		Add<ReminderPopupEvents>(Fx(claiming, 2f))._Type = ReminderPopupEvents.EventType.AttemptToShowReminderPopup;
 
 		// Cross-promotion banner (its picture shows once loaded) and the reward video offer.
 		GameObject banner = Button(menu, "Banner");
@@ -273,8 +275,10 @@ public partial class GameScene
 			scorePips._PipTemplate = Add<ScorePip>(pip);
 			GameObject mark = Hidden(Label(pip, "P" + (p + 1) + "Pip", "*"));
 			scorePips._PipTemplate._WonRound = Tl(pip, "WonRound");
-			// The mark stays while the timeline is on it; rewinding stops the effect, which hides it.
+			// The mark (two-player only) stays while the timeline is on it; rewinding stops the effect,
+			// which hides it.
 			GameObject won = Fx(scorePips._PipTemplate._WonRound, 0f, 1000f);
+			Add<GameModeTriggerCondition>(won)._GameMode = GameMode.TwoPlayer;
 			Show(won, mark);
 			GameObject stop = Go("StopMark", won);
 			Add<EventTrigger>(stop);
@@ -282,9 +286,9 @@ public partial class GameScene
 		}
 		Timeline modeHud = States(screen, "ModeHud", GameMode.SinglePlayer.ToString(), GameMode.TwoPlayer.ToString(), GameMode.CasualReaction.ToString());
 		Add<SetTimelineToGameMode>(modeHud.gameObject);
-		Toggle(modeHud, 0, new[] { kills, round, coins }, bestTime, score1, score2, pips);
-		Toggle(modeHud, 1, new[] { score1, score2, pips }, kills, round, coins, bestTime);
-		Toggle(modeHud, 2, new[] { round, bestTime }, kills, coins, score1, score2, pips);
+		Toggle(modeHud, 0, new[] { kills, round, coins }, bestTime, score1, score2);
+		Toggle(modeHud, 1, new[] { score1, score2 }, kills, round, coins, bestTime);
+		Toggle(modeHud, 2, new[] { round, bestTime }, kills, coins, score1, score2);
 
 		GameObject pause = Button(screen, PauseButtonKey);
 		Add<PauseScreenEvents>(pause);
@@ -340,6 +344,7 @@ public partial class GameScene
 		Show(fx, ready);
 		Sound(fx, "Fight/Ready");
 		Vox(fx, WarriorType.Opponent, "BattleCry");
+		Add<PlayAnnouncerSound>(fx)._WarriorType = WarriorType.Opponent;
 		fx = Fx(t[(int)FightDifficultyInstance.State.Steady], 0f);
 		Hide(fx, ready);
 		Show(fx, steady);
@@ -482,13 +487,16 @@ public partial class GameScene
 		Show(fx, duplicate);
 
 		GameObject screen = NewScreen("Army", armyScreens, true, false, false);
-		Transition(screen, Type.ON, 0.25f);
+		on = Transition(screen, Type.ON, 0.25f);
 		Transition(screen, Type.OFF, 0.25f);
 		GameObject name = Label(screen, "WarriorName", string.Empty);
 		Add<WarriorNameDisplayItem>(name)._Label = name.GetComponent<UILabel>();
 		GameObject use = Button(screen, "UseWarrior");
 		Add<ArmyScreenEvents>(use)._EventType = ArmyScreenEvents.EventType.UseWarrior;
+		GameObject inUse = Hidden(Label(screen, "InUse", "Now fighting with this warrior"));
 		Hide(use, use);
+		Show(use, inUse);
+		Hide(Fx(on, 0f), inUse);
 		army._UseWarriorNowButton = use;
 		Add<ArmyScreenEvents>(Button(screen, "Share"))._EventType = ArmyScreenEvents.EventType.Share;
 		GameObject back = Button(screen, "Back");
@@ -605,6 +613,16 @@ public partial class GameScene
 		GameObject mute = Prefab("Audio_Mute");
 		Add<Fabric.FabricManager>(mute);
 		Add<Fabric.EventManager>(mute);
+
+		// As assets, their parts are hidden from the scene's searches (the filter src applies to the
+		// results of Resources.FindObjectsOfTypeAll); clones get their own.
+		foreach (GameObject prefab in new[] { busy, audio, mute })
+		{
+			foreach (Component part in prefab.GetComponentsInChildren<Component>(true))
+			{
+				part.hideFlags = HideFlags.HideInHierarchy;
+			}
+		}
 	}
 
 	// ---- building blocks ----
@@ -690,7 +708,7 @@ public partial class GameScene
 	GameObject Popup(string key, float duration)
 	{
 		GameObject popup = NewScreen(key, _ui, false, true, false);
-		Transition(popup, Type.ON, duration);
+		_popupOn = Transition(popup, Type.ON, duration);
 		Transition(popup, Type.OFF, duration);
 		Add<UISprite>(Go("Blocker", popup));
 		return popup;

@@ -17,7 +17,7 @@ using UnityEngine;
 /// </summary>
 public partial class GameScene : IDisposable
 {
-	/// <summary>Where the scene's own lines go (screen changes, labels, clicks).</summary>
+	/// <summary>Where the scene's own lines go (screen changes, labels, refused input, `screen`).</summary>
 	public TextWriter Out = Console.Out;
 
 	public string DataFolder { get; private set; }
@@ -211,7 +211,7 @@ public partial class GameScene : IDisposable
 		List<KeyValuePair<string, string>> labels = new List<KeyValuePair<string, string>>();
 		foreach (UILabel label in Shown<UILabel>())
 		{
-			labels.Add(new KeyValuePair<string, string>(label.gameObject.name, label.text));
+			labels.Add(new KeyValuePair<string, string>(LabelName(label), label.text));
 		}
 		return labels;
 	}
@@ -272,6 +272,7 @@ public partial class GameScene : IDisposable
 	/// </summary>
 	void Echo(bool all)
 	{
+		NameInstances();
 		List<UILabel> shown = Shown<UILabel>();
 		HashSet<UILabel> visible = new HashSet<UILabel>(shown);
 		foreach (UILabel label in new List<UILabel>(_seen.Keys))
@@ -297,10 +298,19 @@ public partial class GameScene : IDisposable
 				_echoed[label] = text;
 				if (text.Length > 0)
 				{
-					Print(label.gameObject.name + ": \"" + text + "\"");
+					Print(LabelName(label) + ": \"" + text + "\"");
 				}
 			}
 		}
+	}
+
+	/// <summary>
+	/// A label on a button is named after it too ("Warrior1/Locked").
+	/// </summary>
+	static string LabelName(UILabel label)
+	{
+		Transform parent = label.transform.parent;
+		return parent != null && parent.GetComponent<NGUIButton>() != null ? parent.gameObject.name + "/" + label.gameObject.name : label.gameObject.name;
 	}
 
 	/// <summary>
@@ -320,15 +330,18 @@ public partial class GameScene : IDisposable
 	}
 
 	/// <summary>
-	/// A shown blocker (a popup's or the busy overlay's full-screen widget) takes the touch, unless
-	/// it belongs to the clicked button's own screen.
+	/// A shown blocker (a popup's or the busy overlay's full-screen widget) takes the touches meant
+	/// for what lies under it: a tap, or a click on a button below the current screen. The busy
+	/// overlay, on no screen, lies over everything.
 	/// </summary>
 	bool Blocked(GameObject button)
 	{
 		FrontendScreen screen = button == null ? null : NGUITools.FindInParents<FrontendScreen>(button);
+		bool onTop = screen != null && screen == FrontendScreenController.Instance.CurrentScreen;
 		foreach (UISprite sprite in Shown<UISprite>())
 		{
-			if (sprite.gameObject.name == "Blocker" && (button == null || NGUITools.FindInParents<FrontendScreen>(sprite.gameObject) != screen))
+			FrontendScreen owner = NGUITools.FindInParents<FrontendScreen>(sprite.gameObject);
+			if (sprite.gameObject.name == "Blocker" && (owner == null || (owner != screen && !onTop)))
 			{
 				return true;
 			}

@@ -144,10 +144,9 @@ public class ConfigDiffManager : MonoBehaviour
     {
         Debug.Log("Success::Received ConfigDiff data:: " + zTweakJSON);
 
-        // Parsed before saving, so the new text is stored even when parsing falls back to the
-        // older copy.
-        ParseConfig(zTweakJSON, false);
-        SaveConfig(zTweakJSON);
+        // Only an answer that parses replaces the kept copy.
+        if (ParseConfig(zTweakJSON, false))
+            SaveConfig(zTweakJSON);
         HandleCallback();
     }
 
@@ -175,7 +174,7 @@ public class ConfigDiffManager : MonoBehaviour
     }
 
 
-    private void ParseConfig(string zTweakJSON, bool parsingBackup)
+    private bool ParseConfig(string zTweakJSON, bool parsingBackup)
     {
         // Rebuilt from nothing each time, so experiments that are no longer active stop applying.
         _differencesDict = new Dictionary<string, object>();
@@ -197,7 +196,7 @@ public class ConfigDiffManager : MonoBehaviour
             {
                 LoadPreviousConfig();
             }
-            return;
+            return false;
         }
 
         // Check State Key
@@ -276,7 +275,7 @@ public class ConfigDiffManager : MonoBehaviour
                 }
             }
         }     
-       
+        return true;
     }
 
     private void ApplyConfig()

@@ -70,10 +70,6 @@ public class MinionWarriorRoundData : RoundData
 		_minionVisualIndex = Random.Range(0, SingletonAsset<AvailableWarriors>.Instance._Minions.Length);
 
 
-		// This runs after the increment, so it prices the next fight. A minion fight becomes a
-		// warrior fight once _fightWithinRound reaches the minion count.
-		UpdateCoinsForWinThisFight();
-
 		// The round rolls over after the warrior fight. Example: with 4 minions, fights 0 to 3 are
 		// minions, 4 is the warrior, and the round rolls over when the counter hits 5.
 		if (_fightWithinRound > _numberOfMinionsInThisRound)
@@ -83,6 +79,10 @@ public class MinionWarriorRoundData : RoundData
 			RandomiseNumberOfMinionsPerRound();
 			SetVisuals(_currentRound);
 		}
+
+		// This runs after the increment and the roll-over, so it prices the next fight. A minion
+		// fight becomes a warrior fight once _fightWithinRound reaches the minion count.
+		UpdateCoinsForWinThisFight();
 		return true;
 	}
 
@@ -189,8 +189,6 @@ public class MinionWarriorRoundData : RoundData
 	/// </summary>
 	public override void Reset()
 	{
-		UpdateCoinsForWinThisFight();
-
 		_warriors = SingletonAsset<AvailableWarriors>.Instance.WarriorList;
 		_warriors.Remove(SelfInstantiatingSingleton<PlayerProgress>.Instance.SelectedWarrior);
 
@@ -203,6 +201,7 @@ public class MinionWarriorRoundData : RoundData
 
 		RandomiseNumberOfMinionsPerRound();
 		SetVisuals(_currentRound);
+		UpdateCoinsForWinThisFight();
 	}
 
 	public override int RoundNumber

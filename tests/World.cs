@@ -10,7 +10,8 @@ using Xunit;
 
 /// <summary>
 /// A fresh run of the start: the game's scene built by the player's GameScene on its own data
-/// folder, with its own server stand-in. Runs typed commands and keeps everything the run printed.
+/// folder, with its own server stand-in (the engine starts each world at Random seed 0, so runs
+/// repeat). Runs typed commands and keeps everything the run printed.
 /// </summary>
 public sealed class World : IDisposable
 {
@@ -57,17 +58,27 @@ public sealed class World : IDisposable
 	}
 
 	/// <summary>
-	/// Waits up to that long until the text holds the line (the server's replies arrive in real
-	/// time); then returns whether it does.
+	/// Runs frames (at most that many seconds of game time, letting real time pass for the
+	/// server's replies) until the condition holds; then returns whether it does.
 	/// </summary>
-	public bool WaitFor(string text, float seconds = 5f)
+	public bool Until(Func<bool> condition, float seconds = 10f)
 	{
-		for (float t = 0f; t < seconds && !Text.Contains(text); t += 0.1f)
+		for (float t = 0f; t < seconds && !condition(); t += Engine.FrameStep)
 		{
-			Run("wait 0.1");
-			System.Threading.Thread.Sleep(5);
+			Scene.Frame();
+			System.Threading.Thread.Sleep(1);
 		}
-		return Text.Contains(text);
+		return condition();
+	}
+
+	/// <summary>
+	/// Waits for the label, then taps (player 1 or 2) as a person would.
+	/// </summary>
+	public World TapOn(string label, int player = 1)
+	{
+		Assert.True(Until(() => Label(label) != null), label + " never showed");
+		Scene.Tap(player);
+		return this;
 	}
 
 	public string Text
@@ -108,13 +119,18 @@ public sealed class World : IDisposable
 	}
 
 	/// <summary>
-	/// Quits and starts the program again on the same data folder.
+	/// Quits and starts the program again on the same data folder (after doing something to the
+	/// folder meanwhile, if asked).
 	/// </summary>
-	public World Restart()
+	public World Restart(Action<string> meanwhile = null)
 	{
 		Run("quit");
 		_restarting = true;
 		Dispose();
+		if (meanwhile != null)
+		{
+			meanwhile(Folder);
+		}
 		return new World(Folder);
 	}
 

@@ -1,0 +1,176 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using Xunit;
+using ZensaRex;
+
+/// <summary>
+/// The A/B settings (download, experiment windows, merge, fallback, applying), the anonymous
+/// identity against the server stand-in, and the analytics priority filter.
+/// </summary>
+public class ServiceRuleTests
+{
+	const string Good = @"{""stateKey"":""s1"",""experiments"":[
+		{""experimentUUID"":""a"",""stateID"":""on"",""startTime"":null,""endTime"":null,
+			""gameData"":{""GlobalGameSettings"":{""_CostForGacha"":500,""_ThanksForPlayingCoins"":15,""_NotificationSettings"":{""_EarliestHour"":9}}}},
+		{""experimentUUID"":""b"",""stateID"":""on"",""startTime"":""2000-01-01T00:00:00Z"",""endTime"":""2999-01-01T00:00:00Z"",
+			""gameData"":{""GlobalGameSettings"":{""_ThanksForPlayingCoins"":20,""_NotificationSettings"":{""_LatestHour"":20}}}},
+		{""experimentUUID"":""later"",""stateID"":""on"",""startTime"":""2999-01-01T00:00:00Z"",""endTime"":null,
+			""gameData"":{""RateAppData"":{""_ShowEveryNthAttempts"":9}}},
+		{""experimentUUID"":""over"",""stateID"":""on"",""startTime"":null,""endTime"":""2000-01-01T00:00:00Z"",
+			""gameData"":{""GlobalGameSettings"":{""_CostForGacha"":9}}}]}";
+
+	static bool Applied()
+	{
+		return GlobalGameSettings.Instance._CostForGacha == 500;
+	}
+
+	[Fact]
+	public void ABSettings_RunningExperimentsMergeIntoTheSettingsOnTheMainMenu()
+	{
+		using (World w = new World(null, Good).Start())
+		{
+			Assert.True(w.Until(Applied));
+			GlobalGameSettings settings = GlobalGameSettings.Instance;
+			Assert.Equal(20, settings._ThanksForPlayingCoins);
+			Assert.Equal(9, settings._NotificationSettings._EarliestHour);
+			Assert.Equal(20, settings._NotificationSettings._LatestHour);
+			Assert.Equal(3, RateAppData.Instance._ShowEveryNthAttempts);
+			Assert.Equal("s1", ZensaRexAnalytics.StateKey);
+			Assert.Contains("\"s1\"", File.ReadAllText(Path.Combine(w.Folder, "ABConfig.json")));
+		}
+	}
+
+	/// <summary>
+	/// On the next start the server refuses the query, or answers with something unreadable: the
+	/// last good answer applies, and stays kept.
+	/// </summary>
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void ABSettings_AFailedOrBadAnswerFallsBackToTheKeptOne(bool refused)
+	{
+		World first = new World(null, Good).Start();
+		Assert.True(first.Until(Applied));
+		using (World w = first.Restart(delegate(string folder)
+		{
+			File.WriteAllText(Path.Combine(folder, "experiments.json"), "<html>oops</html>");
+		}))
+		{
+			// A refused query: a session token the server does not know.
+			IdentityBypassSettings.Instance._AnonBypass = refused;
+			Assert.Equal(1000, GlobalGameSettings.Instance._CostForGacha);
+			w.Start();
+			Assert.True(w.Until(() => w.Text.Contains("GET /abquery/")));
+			Assert.True(w.Until(Applied));
+			Assert.Contains(refused ? "-> 401" : "-> 200", w.Text);
+			Assert.Contains("\"s1\"", File.ReadAllText(Path.Combine(w.Folder, "ABConfig.json")));
+		}
+	}
+
+	[Fact]
+	public void ABSettings_ANewAnswerRestoresWhatTheOldOneChanged()
+	{
+		using (World w = new World().Start())
+		{
+			GlobalGameSettings settings = GlobalGameSettings.Instance;
+			Dictionary<string, object> first = new Dictionary<string, object> {
+				{ "GlobalGameSettings", new Dictionary<string, object> {
+					{ "_CostForGacha", 500L },
+					{ "_TimeBetweenBonusChestsMins", new object[] { 1, 2 } },
+					{ "_NotificationSettings", new Dictionary<string, object> { { "_EarliestHour", 9.0 } } } } },
+				{ "SoloRound", new Dictionary<string, object> { { "_MinNumberOfMinionsPerRound", 7 }, { "_RampType", "PerFight" } } } };
+			ConfigDiffSystem.Instance.SetDifferencesDictionary(first);
+			Assert.Equal(500, settings._CostForGacha);
+			Assert.Equal(new[] { 1, 2 }, settings._TimeBetweenBonusChestsMins);
+			Assert.Equal(9, settings._NotificationSettings._EarliestHour);
+			MinionWarriorRoundData solo = (MinionWarriorRoundData)Resources.Load("Rounds/SoloRound", typeof(RoundData));
+			Assert.Equal(7, solo._MinNumberOfMinionsPerRound);
+			Assert.Equal(MinionWarriorRoundData.RampType.PerFight, solo._RampType);
+
+			ConfigDiffSystem.Instance.SetDifferencesDictionary(new Dictionary<string, object> {
+				{ "GlobalGameSettings", new Dictionary<string, object> { { "_ThanksForPlayingCoins", 1 } } } });
+			Assert.Equal(1000, settings._CostForGacha);
+			Assert.Equal(7, settings._TimeBetweenBonusChestsMins.Length);
+			Assert.Equal(8, settings._NotificationSettings._EarliestHour);
+			Assert.Equal(1, settings._ThanksForPlayingCoins);
+			Assert.Equal(2, solo._MinNumberOfMinionsPerRound);
+			Assert.Equal(MinionWarriorRoundData.RampType.PerRound, solo._RampType);
+
+			// Switched off in the console, nothing applies.
+			w.Run("EnableABConfigs false");
+			ConfigDiffSystem.Instance.SetDifferencesDictionary(first);
+			Assert.Equal(1000, settings._CostForGacha);
+			Assert.Equal(10, settings._ThanksForPlayingCoins);
+		}
+	}
+
+	static Identity.FailureMode? Login(World w)
+	{
+		bool done = false;
+		Identity.FailureMode? failure = null;
+		Identity.Login(() => done = true, f => { failure = f; done = true; });
+		Assert.True(w.Until(() => done));
+		return failure;
+	}
+
+	[Fact]
+	public void Identity_RegistersOnceThenLogsInWithTheKeptId()
+	{
+		World first = new World();
+		// No A/B download of its own during the test.
+		first.Progress.TimeForNextABTextPull = DateTime.UtcNow.AddDays(1);
+		Assert.Null(Login(first));
+		string auid = AnonymousIdentityProvider.AnonymousUserID;
+		string session = Identity.SessionToken;
+		Assert.False(string.IsNullOrEmpty(auid));
+		Assert.False(string.IsNullOrEmpty(session));
+		Assert.False(string.IsNullOrEmpty(Identity.GameUserId));
+		Assert.True(Identity.IsLoggedIn);
+		Assert.Contains(auid, File.ReadAllText(Path.Combine(first.Folder, "users.json")));
+
+		using (World w = first.Restart())
+		{
+			w.Progress.TimeForNextABTextPull = DateTime.UtcNow.AddDays(1);
+			Assert.False(Identity.IsLoggedIn);
+			Assert.Null(Login(w));
+			Assert.Equal(auid, AnonymousIdentityProvider.AnonymousUserID);
+			Assert.False(string.IsNullOrEmpty(Identity.SessionToken));
+			Assert.NotEqual(session, Identity.SessionToken);
+			Assert.DoesNotContain("POST", w.Text);
+		}
+	}
+
+	[Fact]
+	public void Identity_AnUnknownIdIsRefused()
+	{
+		using (World w = new World())
+		{
+			w.Progress.TimeForNextABTextPull = DateTime.UtcNow.AddDays(1);
+			AnonymousIdentityProvider.AnonymousUserID = "nobody";
+			Assert.Equal(Identity.FailureMode.FailedToLoginToIdentity, Login(w));
+			Assert.False(Identity.IsLoggedIn);
+			Assert.Null(Identity.SessionToken);
+			Assert.Contains("-> 401", w.Text);
+		}
+	}
+
+	[Fact]
+	public void Analytics_OnlyEventsAtOrBelowThePriorityReachTheLibrary()
+	{
+		using (World w = new World())
+		{
+			WAPriorities.Instance._Priority = 2;
+			ZensaRexAnalytics.StateKey = "s7";
+			ZensaRexAnalytics.Logged.Clear();
+			WA.frontend_transition("A", "B");
+			WA.score_shared("Warrior1", GameMode.SinglePlayer, 3, 1);
+			Assert.Equal(new[] { "score_shared warriorId=Warrior1 gameArea=SinglePlayer score=3 numWarriorsInArmy=1 [state s7]" }, ZensaRexAnalytics.Logged);
+			WAPriorities.Instance._Priority = 3;
+			WA.frontend_transition("A", "B");
+			Assert.Equal(2, ZensaRexAnalytics.Logged.Count);
+			Assert.StartsWith("frontend_transition from=A to=B", ZensaRexAnalytics.Logged[1]);
+		}
+	}
+}
