@@ -1,31 +1,8 @@
-// Stand-in for JsonFx.Json's JsonWriterSettings (plain; see README).
-using System;
-using System.Collections.Generic;
-
+// Stand-in for JsonFx.Json's JsonWriterSettings (plain; see README): the converter list is shared with the reader's settings.
 namespace JsonFx.Json
 {
-	public class JsonWriterSettings
+	public class JsonWriterSettings : JsonReaderSettings
 	{
 		public bool PrettyPrint;
-
-		private List<JsonConverter> _converters = new List<JsonConverter>();
-
-		public void AddTypeConverter(JsonConverter converter)
-		{
-			_converters.Add(converter);
-		}
-
-		// The first registered converter that accepts the type, or null.
-		internal JsonConverter GetConverter(Type type)
-		{
-			foreach (JsonConverter converter in _converters)
-			{
-				if (converter.CanConvert(type))
-				{
-					return converter;
-				}
-			}
-			return null;
-		}
 	}
 }
