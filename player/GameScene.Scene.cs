@@ -16,6 +16,7 @@ public partial class GameScene
 	const string PauseButtonKey = "PauseButton";
 	const string DeathCardBackgroundKey = "DeathCardBackground";
 
+	GameObject _root;
 	GameObject _ui;
 	GameObject _fightStart;
 	Timeline _popupOn;
@@ -24,15 +25,15 @@ public partial class GameScene
 	void Load()
 	{
 		RegisterPrefabs();
-		Root = new GameObject("Game");
-		Root.SetActive(false);
+		_root = new GameObject("Game");
+		_root.SetActive(false);
 
-		GameObject startup = Go("Startup", Root);
+		GameObject startup = Go("Startup", _root);
 		Add<InitialiseSaveGame>(startup);
 		Add<InitDebugConsole>(startup);
-		TL_VirtualTargetList targets = Add<TL_VirtualTargetList>(Go("VirtualTargets", Root));
+		TL_VirtualTargetList targets = Add<TL_VirtualTargetList>(Go("VirtualTargets", _root));
 
-		GameObject c = Go("Controllers", Root);
+		GameObject c = Go("Controllers", _root);
 		Add<FrontendScreenController>(c);
 		Add<BackButton>(c);
 		Add<EnvironmentLoader>(c);
@@ -54,29 +55,29 @@ public partial class GameScene
 		Add<RuntimeStats>(c);
 		Add<DefferredCallbackManager>(c);
 		Add<PlatformServiceConnection>(c);
-		Add<GenericInput>(Go("GenericInput", Root));
-		Add<Notifications>(Go("Notifications", Root));
-		Add<ConfigDiffManager>(Go("ConfigDiffManager", Root));
-		Add<FabricSpringBoard>(Go("AudioSpringBoard", Root));
-		GameObject adjust = Go("Adjust", Root);
+		Add<GenericInput>(Go("GenericInput", _root));
+		Add<Notifications>(Go("Notifications", _root));
+		Add<ConfigDiffManager>(Go("ConfigDiffManager", _root));
+		Add<FabricSpringBoard>(Go("AudioSpringBoard", _root));
+		GameObject adjust = Go("Adjust", _root);
 		Add<com.adjust.sdk.Adjust>(adjust);
 		Add<InitialiseAdjust>(adjust);
 
-		GameObject warriors = Go("Warriors", Root);
+		GameObject warriors = Go("Warriors", _root);
 		Add<WarriorController>(warriors)._Warriors = new Warrior[] { Add<Warrior>(Go("LocalWarrior", warriors)), Add<Warrior>(Go("OpponentWarrior", warriors)) };
 
-		GameObject voices = Go("Voices", Root);
+		GameObject voices = Go("Voices", _root);
 		VoiceManager voiceManager = Add<VoiceManager>(voices);
 		voiceManager._AudioPool = new Fabric.AudioComponent[4];
 		for (int i = 0; i < voiceManager._AudioPool.Length; i++)
 		{
 			voiceManager._AudioPool[i] = Add<Fabric.AudioComponent>(Go("Vox/Pool" + (i + 1), voices));
 		}
-		AnnouncerController announcer = Add<AnnouncerController>(Go("Announcer", Root));
+		AnnouncerController announcer = Add<AnnouncerController>(Go("Announcer", _root));
 		announcer._AnnouncerEvent = "Announcer";
 		announcer._AudioComponent = Add<Fabric.AudioComponent>(Go("Announcer", announcer.gameObject));
 
-		_ui = Go("UI", Root);
+		_ui = Go("UI", _root);
 		Add<UIRoot>(_ui);
 		BuildLoading();
 		BuildBoot();
@@ -93,13 +94,13 @@ public partial class GameScene
 		BuildGameServiceChoice();
 
 		// The best score going up during a run marks the results screen (each fight hides the mark).
-		GameObject watcher = Go("NewBestWatcher", Root);
+		GameObject watcher = Go("NewBestWatcher", _root);
 		PlayTimelineWhenStatGoesUp best = Add<PlayTimelineWhenStatGoesUp>(watcher);
 		best._Stat = Stat.KillsHighScore;
 		best._Timeline = Tl(watcher, "NewBest");
 		Show(Fx(best._Timeline, 0f), newBest);
 
-		GameObject cards = Go("DeathCards", Root);
+		GameObject cards = Go("DeathCards", _root);
 		DeathCardsController deathCards = Add<DeathCardsController>(cards);
 		deathCards._DeathCardBackground = DeathCardBackgroundKey;
 		deathCards._CommonAudioTimeline = Tl(cards, "CommonAudio");
@@ -109,7 +110,7 @@ public partial class GameScene
 		card._OneShotTimeline = Tl(card.gameObject, "OneShot");
 		Show(Fx(card._OneShotTimeline, 0f), ko);
 
-		GameObject sections = Go("Tutorial", Root);
+		GameObject sections = Go("Tutorial", _root);
 		tutorial._TutorialSections = new TutorialController.TutorialSectionSetup[Enum.GetValues(typeof(TutorialSection)).Length];
 		foreach (TutorialSection section in Enum.GetValues(typeof(TutorialSection)))
 		{
@@ -124,7 +125,7 @@ public partial class GameScene
 		Hide(Fx(tutorial._TutorialSections[(int)TutorialSection.Summon_Part2]._Hide, 0f), doorHint);
 
 		targets._Targets = _targets.ToArray();
-		Root.SetActive(true);
+		_root.SetActive(true);
 	}
 
 	void BuildLoading()

@@ -20,12 +20,10 @@ public partial class GameScene : IDisposable
 	/// <summary>Where the scene's own lines go (screen changes, labels, refused input, `screen`).</summary>
 	public TextWriter Out = Console.Out;
 
-	public string DataFolder { get; private set; }
-	public GameObject Root { get; private set; }
 	public GameServerStandIn.GameServer Server { get; private set; }
 
 	/// <summary>Seconds of frames run since the scene was built.</summary>
-	public float Clock { get; private set; }
+	float _clock;
 
 	public bool QuitRequested { get; private set; }
 
@@ -41,12 +39,12 @@ public partial class GameScene : IDisposable
 	public static GameScene Build(string dataFolder)
 	{
 		GameScene scene = new GameScene();
-		scene.DataFolder = Path.GetFullPath(dataFolder);
-		Engine.Init(scene.DataFolder);
+		dataFolder = Path.GetFullPath(dataFolder);
+		Engine.Init(dataFolder);
 		Engine.LoadedLevelName = "Game";
 		ResetStatics();
 		ResetInput();
-		scene.Server = GameServerStandIn.GameServer.Start(scene.DataFolder);
+		scene.Server = GameServerStandIn.GameServer.Start(dataFolder);
 		GameConfig.ServerAddress = scene.Server.BaseUrl;
 		FrontendScreenController.ScreenChanged = scene.ScreenChanged;
 		scene.Load();
@@ -119,7 +117,7 @@ public partial class GameScene : IDisposable
 		return !QuitRequested;
 	}
 
-	public void Wait(float seconds)
+	void Wait(float seconds)
 	{
 		int frames = (int)Math.Round(seconds / Engine.FrameStep);
 		for (int i = 0; i < frames && !Engine.QuitRequested; i++)
@@ -140,7 +138,7 @@ public partial class GameScene : IDisposable
 			Thread.Sleep(2);
 		}
 		Engine.Step();
-		Clock += Engine.FrameStep;
+		_clock += Engine.FrameStep;
 		Echo(false);
 	}
 
@@ -245,7 +243,7 @@ public partial class GameScene : IDisposable
 		return names;
 	}
 
-	public string ScreenText()
+	string ScreenText()
 	{
 		StringBuilder text = new StringBuilder("screen " + CurrentScreen + Environment.NewLine);
 		foreach (KeyValuePair<string, string> label in VisibleLabels())
@@ -258,7 +256,7 @@ public partial class GameScene : IDisposable
 
 	void Print(string line)
 	{
-		Out.WriteLine(string.Format(CultureInfo.InvariantCulture, "@{0:0.00} {1}", Clock, line));
+		Out.WriteLine(string.Format(CultureInfo.InvariantCulture, "@{0:0.00} {1}", _clock, line));
 	}
 
 	void ScreenChanged(string key)
@@ -318,15 +316,7 @@ public partial class GameScene : IDisposable
 	/// </summary>
 	static List<T> Shown<T>() where T : Component
 	{
-		List<T> shown = new List<T>();
-		foreach (T component in Resources.FindObjectsOfTypeAll<T>())
-		{
-			if (component.gameObject.activeInHierarchy)
-			{
-				shown.Add(component);
-			}
-		}
-		return shown;
+		return GameObjectUtils.GetAllObjectsOfType<T>().FindAll(component => component.gameObject.activeInHierarchy);
 	}
 
 	/// <summary>
@@ -353,6 +343,8 @@ public partial class GameScene : IDisposable
 	/// Entries the game makes from templates get the names a person clicks: mode select entries
 	/// "Mode" + game mode, army overview items the warrior's name.
 	/// </summary>
+	static readonly FieldInfo _gridItemWarrior = typeof(ArmyOverviewGridItem).GetField("_warriorVisuals", BindingFlags.NonPublic | BindingFlags.Instance);
+
 	void NameInstances()
 	{
 		foreach (SetRoundData entry in Resources.FindObjectsOfTypeAll<SetRoundData>())
@@ -362,10 +354,9 @@ public partial class GameScene : IDisposable
 				entry.gameObject.name = "Mode" + entry._RoundData.SelectedGameMode;
 			}
 		}
-		FieldInfo visuals = typeof(ArmyOverviewGridItem).GetField("_warriorVisuals", BindingFlags.NonPublic | BindingFlags.Instance);
 		foreach (ArmyOverviewGridItem item in Resources.FindObjectsOfTypeAll<ArmyOverviewGridItem>())
 		{
-			WarriorVisuals warrior = visuals.GetValue(item) as WarriorVisuals;
+			WarriorVisuals warrior = _gridItemWarrior.GetValue(item) as WarriorVisuals;
 			if (warrior != null)
 			{
 				item.gameObject.name = warrior._Name;

@@ -9,7 +9,6 @@ using UnityEngine;
 public class BackButton : SceneSingleton<BackButton>
 {
 	private List<Action> _actions = new List<Action>();
-	private List<string> _descriptions = new List<string>();
 
 	private void Update()
 	{
@@ -19,10 +18,12 @@ public class BackButton : SceneSingleton<BackButton>
 		}
 	}
 
+	/// <summary>
+	/// The description only names the action for the reader of the calling code.
+	/// </summary>
 	public void PushAction(Action action, string description)
 	{
 		_actions.Add(action);
-		_descriptions.Add(description);
 	}
 
 	/// <summary>
@@ -32,7 +33,6 @@ public class BackButton : SceneSingleton<BackButton>
 	{
 		count = Math.Min(count, _actions.Count);
 		_actions.RemoveRange(_actions.Count - count, count);
-		_descriptions.RemoveRange(_descriptions.Count - count, count);
 	}
 
 	public void Back()

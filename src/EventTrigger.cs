@@ -11,21 +11,16 @@ public class EventTrigger : MonoBehaviour
 
 	public bool triggerEnabled = true;
 
-	/// <summary>
-	/// False when an owner (a TimelineEffectTrigger) fires this trigger rather than the trigger
-	/// firing on its own.
-	/// </summary>
-	protected bool _firesOnItsOwn = true;
-
 	private TriggerCondition[] _conditions;
 	private EventReceiver[] _receivers;
 
 	/// <summary>
-	/// Gathers the conditions and receivers of this object.
+	/// Gathers the conditions and receivers of this object. The flag (false when an owner, a
+	/// TimelineEffectTrigger, fires this trigger) changes nothing: no trigger here fires
+	/// differently for it.
 	/// </summary>
 	public void Initialise(bool firesOnItsOwn)
 	{
-		_firesOnItsOwn = firesOnItsOwn;
 		_conditions = gameObject.GetComponents<TriggerCondition>();
 		_receivers = gameObject.GetComponents<EventReceiver>();
 	}
@@ -39,7 +34,7 @@ public class EventTrigger : MonoBehaviour
 
 		if (_receivers == null)
 		{
-			Initialise(_firesOnItsOwn);
+			Initialise(true);
 		}
 
 		if (!ConditionsPass(_conditions))

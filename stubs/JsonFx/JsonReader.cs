@@ -100,15 +100,11 @@ namespace JsonFx.Json
 			}
 			if (type.IsArray)
 			{
-				List<object> items = new List<object>();
+				Array array = Array.CreateInstance(type.GetElementType(), element.GetArrayLength());
+				int i = 0;
 				foreach (JsonElement item in element.EnumerateArray())
 				{
-					items.Add(Read(item, type.GetElementType()));
-				}
-				Array array = Array.CreateInstance(type.GetElementType(), items.Count);
-				for (int i = 0; i < items.Count; i++)
-				{
-					array.SetValue(items[i], i);
+					array.SetValue(Read(item, type.GetElementType()), i++);
 				}
 				return array;
 			}

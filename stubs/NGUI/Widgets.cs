@@ -14,27 +14,7 @@ public class UIWidget : MonoBehaviour
 
 public class UILabel : UIWidget
 {
-	/// <summary>Raised when a label's text changes to a different value (the start prints label changes).</summary>
-	public static System.Action<UILabel> TextChanged;
-
-	string mText = "";
-
-	public string text
-	{
-		get { return mText; }
-		set
-		{
-			if (value == mText)
-			{
-				return;
-			}
-			mText = value;
-			if (TextChanged != null)
-			{
-				TextChanged(this);
-			}
-		}
-	}
+	public string text { get; set; } = "";
 }
 
 public class UISprite : UIWidget

@@ -15,13 +15,8 @@ namespace Opencoding.CommandHandlerSystem
 	[AttributeUsage(AttributeTargets.Parameter)]
 	public class AutocompleteAttribute : Attribute
 	{
-		public Type Type { get; private set; }
-		public string MethodName { get; private set; }
-
 		public AutocompleteAttribute(Type type, string methodName)
 		{
-			Type = type;
-			MethodName = methodName;
 		}
 	}
 }

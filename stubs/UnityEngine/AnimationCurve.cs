@@ -40,8 +40,6 @@ namespace UnityEngine {
 			}
 		}
 
-		public int length { get { return m_Keys.Length; } }
-
 		public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd) {
 			float slope = timeEnd == timeStart ? 0f : (valueEnd - valueStart) / (timeEnd - timeStart);
 			return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, slope), new Keyframe(timeEnd, valueEnd, slope, 0f));

@@ -29,11 +29,10 @@ namespace UnityEngine {
 	/// <summary>deltaTime = Engine.FrameStep * timeScale of the current frame; time is the scaled sum.</summary>
 	public static class Time {
 		internal static double s_Time, s_Realtime;
-		static float s_DeltaTime, s_Unscaled, s_Scale = 1f;
+		static float s_DeltaTime, s_Scale = 1f;
 		static int s_Frame;
 
 		public static float deltaTime { get { return s_DeltaTime; } }
-		public static float unscaledDeltaTime { get { return s_Unscaled; } }
 		public static float time { get { return (float)s_Time; } }
 		public static float realtimeSinceStartup { get { return (float)s_Realtime; } }
 		public static int frameCount { get { return s_Frame; } }
@@ -41,17 +40,16 @@ namespace UnityEngine {
 
 		internal static void BeginFrame() {
 			s_Frame++;
-			s_Unscaled = Engine.FrameStep;
 			s_DeltaTime = Engine.FrameStep * s_Scale;
 			s_Time += s_DeltaTime;
-			s_Realtime += s_Unscaled;
+			s_Realtime += Engine.FrameStep;
 		}
 
 		internal static void Reset() {
 			s_Time = s_Realtime = 0.0;
 			s_Scale = 1f;
 			s_Frame = 0;
-			s_Unscaled = s_DeltaTime = Engine.FrameStep;
+			s_DeltaTime = Engine.FrameStep;
 		}
 	}
 
@@ -93,9 +91,7 @@ namespace UnityEngine {
 	}
 
 	public static class QualitySettings {
-		static int s_Level;
-
-		public static void SetQualityLevel(int index, bool applyExpensiveChanges) { s_Level = index; }
+		public static void SetQualityLevel(int index, bool applyExpensiveChanges) { }
 	}
 
 	/// <summary>Prints to standard output (the game's own global Debug class is a different, silent one).</summary>

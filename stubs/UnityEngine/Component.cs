@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine's Component, Behaviour and Transform (plain; see README).
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine {
@@ -9,7 +8,7 @@ namespace UnityEngine {
 
 		public GameObject gameObject { get { return m_GameObject; } }
 		public Transform transform { get { return m_GameObject == null ? null : m_GameObject.m_Transform; } }
-		public string tag { get { return m_GameObject.tag; } set { m_GameObject.tag = value; } }
+		public string tag { get { return m_GameObject.tag; } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 
 		public override string name {
@@ -19,13 +18,9 @@ namespace UnityEngine {
 
 		public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
 		public T GetComponent<T>() where T : Component { return m_GameObject.GetComponent<T>(); }
-		public T[] GetComponents<T>() where T : Component { return m_GameObject.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() where T : Component { return m_GameObject.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return m_GameObject.GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component { return m_GameObject.GetComponentsInChildren<T>(includeInactive); }
-		public void SendMessage(string methodName) { m_GameObject.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { m_GameObject.SendMessage(methodName, value); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { m_GameObject.SendMessage(methodName, value, options); }
 
 		/// <summary>OnDisable if running, OnDestroy if awoken, then off its object. A Transform cannot be destroyed.</summary>
 		internal override void DestroyNow() {
@@ -63,7 +58,7 @@ namespace UnityEngine {
 	}
 
 	/// <summary>Local position, rotation and scale; world values combine the parents'.</summary>
-	public class Transform : Component, IEnumerable {
+	public class Transform : Component {
 		internal Vector3 m_LocalPosition;
 		internal Quaternion m_LocalRotation = Quaternion.identity;
 		internal Vector3 m_LocalScale = Vector3.one;
@@ -115,57 +110,22 @@ namespace UnityEngine {
 		/// <summary>Setting keeps the world position, rotation and scale.</summary>
 		public Transform parent {
 			get { return m_Parent; }
-			set { SetParent(value, true); }
-		}
-
-		public void SetParent(Transform parent) {
-			SetParent(parent, true);
-		}
-
-		public void SetParent(Transform parent, bool worldPositionStays) {
-			if(ReferenceEquals(parent, m_Parent))
-				return;
-			Vector3 pos = position, scale = lossyScale;
-			Quaternion rot = rotation;
-			if(m_Parent != null)
-				m_Parent.m_Children.Remove(this);
-			m_Parent = parent;
-			if(parent != null)
-				parent.m_Children.Add(this);
-			if(worldPositionStays) {
+			set {
+				if(ReferenceEquals(value, m_Parent))
+					return;
+				Vector3 pos = position, scale = lossyScale;
+				Quaternion rot = rotation;
+				if(m_Parent != null)
+					m_Parent.m_Children.Remove(this);
+				m_Parent = value;
+				if(value != null)
+					value.m_Children.Add(this);
 				position = pos;
 				rotation = rot;
-				Vector3 ps = parent == null ? Vector3.one : parent.lossyScale;
+				Vector3 ps = value == null ? Vector3.one : value.lossyScale;
 				m_LocalScale = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
+				Engine.Refresh(m_GameObject);
 			}
-			Engine.Refresh(m_GameObject);
-		}
-
-		public int childCount { get { return m_Children.Count; } }
-
-		public Transform GetChild(int index) {
-			return m_Children[index];
-		}
-
-		/// <summary>A child by name, or a descendant by path such as "Child/Grandchild".</summary>
-		public Transform Find(string name) {
-			Transform t = this;
-			foreach(string part in name.Split('/')) {
-				Transform next = null;
-				foreach(Transform c in t.m_Children)
-					if(c.m_GameObject.m_Name == part) {
-						next = c;
-						break;
-					}
-				if(next == null)
-					return null;
-				t = next;
-			}
-			return t;
-		}
-
-		public IEnumerator GetEnumerator() {
-			return m_Children.ToArray().GetEnumerator();
 		}
 	}
 }

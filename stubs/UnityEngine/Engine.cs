@@ -18,7 +18,7 @@ namespace UnityEngine {
 
 		internal static readonly List<Object> s_Objects = new List<Object>();
 		internal static readonly List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>();
-		internal static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
+		static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
 		internal static readonly List<Object> s_PendingDestroy = new List<Object>();
 		internal static int s_Suspend;
 		static readonly Dictionary<(Type, string, int), MethodInfo> s_Methods = new Dictionary<(Type, string, int), MethodInfo>();
@@ -139,10 +139,11 @@ namespace UnityEngine {
 		}
 
 		static void Phase(string message) {
-			List<MonoBehaviour> running = s_Behaviours.FindAll(b => b.m_On && b.m_Started && FindMethod(b.GetType(), message, 0) != null);
-			foreach(MonoBehaviour b in running)
-				if(b.m_On)
-					CallMessage(b, message);
+			foreach(MonoBehaviour b in s_Behaviours.FindAll(x => x.m_On && x.m_Started)) {
+				MethodInfo m = FindMethod(b.GetType(), message, 0);
+				if(m != null && b.m_On)
+					Invoke(b, m, null);
+			}
 		}
 
 		/// <summary>Awake once the object is active in the hierarchy; OnEnable/OnDisable as it runs or stops.</summary>
@@ -195,12 +196,10 @@ namespace UnityEngine {
 			return found;
 		}
 
-		internal static bool CallMessage(object target, string name, params object[] args) {
+		internal static void CallMessage(object target, string name, params object[] args) {
 			MethodInfo m = FindMethod(target.GetType(), name, args.Length);
-			if(m == null)
-				return false;
-			Invoke(target, m, args);
-			return true;
+			if(m != null)
+				Invoke(target, m, args);
 		}
 
 		/// <summary>Calls a script method as the engine does: an exception is reported and the frame goes on;
@@ -229,7 +228,6 @@ namespace UnityEngine {
 			}
 			Coroutine c = new Coroutine();
 			c.m_Owner = owner;
-			c.m_Routine = routine;
 			c.m_Stack.Push(routine);
 			s_Coroutines.Add(c);
 			Advance(c);

@@ -15,9 +15,6 @@ namespace UnityEngine {
 		internal bool m_Prefab;
 		internal Transform m_Transform;
 
-		public GameObject() : this("New Game Object") {
-		}
-
 		public GameObject(string name, params Type[] components) {
 			m_Name = name;
 			m_Transform = (Transform)AddRaw(typeof(Transform));
@@ -105,10 +102,6 @@ namespace UnityEngine {
 			return all.Length > 0 ? all[0] : null;
 		}
 
-		public T[] GetComponentsInChildren<T>() where T : Component {
-			return GetComponentsInChildren<T>(false);
-		}
-
 		/// <summary>This object and its descendants, depth first; inactive ones only when asked.</summary>
 		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component {
 			List<T> found = new List<T>();
@@ -130,14 +123,6 @@ namespace UnityEngine {
 			SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
 		}
 
-		public void SendMessage(string methodName, object value) {
-			SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-		}
-
-		public void SendMessage(string methodName, SendMessageOptions options) {
-			SendMessage(methodName, null, options);
-		}
-
 		/// <summary>Calls the method of that name, whatever its access, on every script of this (active) object.</summary>
 		public void SendMessage(string methodName, object value, SendMessageOptions options) {
 			bool received = false;
@@ -150,11 +135,10 @@ namespace UnityEngine {
 					if(m == null)
 						continue;
 					received = true;
-					object[] args = new object[0];
-					if(m.GetParameters().Length == 1) {
-						Type pt = m.GetParameters()[0].ParameterType;
-						args = new object[] { value == null && pt.IsValueType ? Activator.CreateInstance(pt) : value };
-					}
+					ParameterInfo[] ps = m.GetParameters();
+					object[] args = new object[ps.Length];
+					if(ps.Length == 1)
+						args[0] = value == null && ps[0].ParameterType.IsValueType ? Activator.CreateInstance(ps[0].ParameterType) : value;
 					Engine.Invoke(c, m, args);
 				}
 			}

@@ -12,16 +12,6 @@ namespace UnityEngine {
 		public Coroutine StartCoroutine(IEnumerator routine) {
 			return Engine.StartCoroutine(this, routine);
 		}
-
-		public void StopCoroutine(IEnumerator routine) {
-			foreach(Coroutine c in Engine.s_Coroutines)
-				if(c.m_Owner == this && c.m_Routine == routine)
-					c.m_Done = true;
-		}
-
-		public void StopAllCoroutines() {
-			Engine.StopCoroutines(this);
-		}
 	}
 
 	public class ScriptableObject : Object {
@@ -36,7 +26,7 @@ namespace UnityEngine {
 			return so;
 		}
 
-		internal void Created() {
+		internal override void Created() {
 			Engine.CallMessage(this, "Awake");
 			Engine.CallMessage(this, "OnEnable");
 		}
@@ -54,7 +44,6 @@ namespace UnityEngine {
 
 	public sealed class Coroutine : YieldInstruction {
 		internal MonoBehaviour m_Owner;
-		internal IEnumerator m_Routine;
 		internal readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
 		internal object m_Wait;
 		internal int m_WaitFrame;

@@ -52,6 +52,10 @@ namespace UnityEngine {
 				obj.DestroyNow();
 		}
 
+		/// <summary>What a new asset runs once its fields are set (Awake/OnEnable for a ScriptableObject).</summary>
+		internal virtual void Created() {
+		}
+
 		internal virtual void DestroyNow() {
 			m_Dying = true;
 			m_Destroyed = true;
@@ -69,14 +73,6 @@ namespace UnityEngine {
 			return null;
 		}
 
-		public static Object[] FindObjectsOfType(Type type) {
-			List<Object> found = new List<Object>();
-			foreach(Object o in Engine.s_Objects)
-				if(!o.m_Destroyed && type.IsInstanceOfType(o) && IsActiveSceneObject(o))
-					found.Add(o);
-			return ToArray(found, type);
-		}
-
 		/// <summary>Scene objects (inactive too) first, then assets and prefabs; a real T[].</summary>
 		internal static Object[] FindAll(Type type) {
 			List<Object> found = new List<Object>();
@@ -84,13 +80,8 @@ namespace UnityEngine {
 				foreach(Object o in Engine.s_Objects)
 					if(!o.m_Destroyed && type.IsInstanceOfType(o) && IsSceneObject(o) == (pass == 0))
 						found.Add(o);
-			return ToArray(found, type);
-		}
-
-		static Object[] ToArray(List<Object> found, Type type) {
 			Object[] result = (Object[])Array.CreateInstance(type, found.Count);
-			for(int i = 0; i < found.Count; i++)
-				result[i] = found[i];
+			found.CopyTo(result);
 			return result;
 		}
 
@@ -132,9 +123,7 @@ namespace UnityEngine {
 				Object copy = (Object)Activator.CreateInstance(original.GetType(), true);
 				CopyFields(original, copy, map, 0);
 				copy.m_Name = original.name + "(Clone)";
-				ScriptableObject so = copy as ScriptableObject;
-				if(so != null)
-					so.Created();
+				copy.Created();
 				return copy;
 			}
 			GameObject root;

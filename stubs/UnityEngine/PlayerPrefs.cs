@@ -7,36 +7,19 @@ namespace UnityEngine {
 	/// <summary>Written to the file on Save() and when the application quits; a missing key gives the default.</summary>
 	public static class PlayerPrefs {
 		static readonly Dictionary<string, int> s_Ints = new Dictionary<string, int>();
-		static readonly Dictionary<string, float> s_Floats = new Dictionary<string, float>();
 		static readonly Dictionary<string, string> s_Strings = new Dictionary<string, string>();
 
 		static string FilePath { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"); } }
 
-		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { int v; return s_Ints.TryGetValue(key, out v) ? v : defaultValue; }
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
-		public static float GetFloat(string key, float defaultValue) { float v; return s_Floats.TryGetValue(key, out v) ? v : defaultValue; }
-		public static string GetString(string key) { return GetString(key, ""); }
-		public static string GetString(string key, string defaultValue) { string v; return s_Strings.TryGetValue(key, out v) ? v : defaultValue; }
+		public static string GetString(string key) { string v; return s_Strings.TryGetValue(key, out v) ? v : ""; }
 
 		public static void SetInt(string key, int value) { DeleteKey(key); s_Ints[key] = value; }
-		public static void SetFloat(string key, float value) { DeleteKey(key); s_Floats[key] = value; }
 		public static void SetString(string key, string value) { DeleteKey(key); s_Strings[key] = value; }
-
-		public static bool HasKey(string key) {
-			return s_Ints.ContainsKey(key) || s_Floats.ContainsKey(key) || s_Strings.ContainsKey(key);
-		}
 
 		public static void DeleteKey(string key) {
 			s_Ints.Remove(key);
-			s_Floats.Remove(key);
 			s_Strings.Remove(key);
-		}
-
-		public static void DeleteAll() {
-			s_Ints.Clear();
-			s_Floats.Clear();
-			s_Strings.Clear();
 		}
 
 		public static void Save() {
@@ -44,13 +27,13 @@ namespace UnityEngine {
 				return;
 			Dictionary<string, object> all = new Dictionary<string, object>();
 			all["int"] = s_Ints;
-			all["float"] = s_Floats;
 			all["string"] = s_Strings;
 			File.WriteAllText(FilePath, JsonSerializer.Serialize(all, new JsonSerializerOptions { WriteIndented = true }));
 		}
 
 		internal static void Load() {
-			DeleteAll();
+			s_Ints.Clear();
+			s_Strings.Clear();
 			if(!File.Exists(FilePath))
 				return;
 			using(JsonDocument doc = JsonDocument.Parse(File.ReadAllText(FilePath))) {
@@ -58,9 +41,6 @@ namespace UnityEngine {
 				if(doc.RootElement.TryGetProperty("int", out e))
 					foreach(JsonProperty p in e.EnumerateObject())
 						s_Ints[p.Name] = p.Value.GetInt32();
-				if(doc.RootElement.TryGetProperty("float", out e))
-					foreach(JsonProperty p in e.EnumerateObject())
-						s_Floats[p.Name] = p.Value.GetSingle();
 				if(doc.RootElement.TryGetProperty("string", out e))
 					foreach(JsonProperty p in e.EnumerateObject())
 						s_Strings[p.Name] = p.Value.GetString();

@@ -45,8 +45,11 @@ namespace UnityEngine {
 			if(s_Registered.TryGetValue(path, out o) && !Object.IsNull(o))
 				return Fit(o, type);
 			// An untyped load of a file without "$type" made a plain ScriptableObject: a typed load reads it again.
-			if(s_Cache.TryGetValue(path, out o) && !Object.IsNull(o) && (Fit(o, type) != null || o.GetType() != typeof(ScriptableObject)))
-				return Fit(o, type);
+			if(s_Cache.TryGetValue(path, out o) && !Object.IsNull(o)) {
+				Object fit = Fit(o, type);
+				if(fit != null || o.GetType() != typeof(ScriptableObject))
+					return fit;
+			}
 			string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".json");
 			if(File.Exists(file))
 				return AssetReader.Read(path, file, type);
@@ -151,9 +154,7 @@ namespace UnityEngine {
 					Resources.Cache(path, o);
 					Fill(o, doc.RootElement, path);
 					o.m_Name = Path.GetFileName(path);
-					ScriptableObject so = o as ScriptableObject;
-					if(so != null)
-						so.Created();
+					o.Created();
 					return o;
 				} catch(Exception e) {
 					Resources.Forget(o);
@@ -255,9 +256,7 @@ namespace UnityEngine {
 				if(e.ValueKind == JsonValueKind.Object) {
 					Object inline = (Object)Cloner.New(Concrete(e, t));
 					Fill(inline, e, path);
-					ScriptableObject so = inline as ScriptableObject;
-					if(so != null)
-						so.Created();
+					inline.Created();
 					return inline;
 				}
 				string refPath = e.GetString();
