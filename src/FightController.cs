@@ -42,6 +42,7 @@ public class FightController : SceneSingleton<FightController>
 
 		_fight = fightData._FightDifficulty;
 		_fight._StateChangedCallback = StateChanged;
+		LazilyCreatedSceneSingleton<RuntimeStats>.Instance._CurrentRound = SceneSingleton<RoundController>.Instance._RoundData.RoundNumber;
 		LazilyCreatedSceneSingleton<GenericInput>.Instance.ResetGenericInput();
 		_fight.Start();
 	}
@@ -119,7 +120,6 @@ public class FightController : SceneSingleton<FightController>
 		stats._Player1ReactionTime = ReactionTime(PlayerId.Player1);
 		stats._Player2ReactionTime = ReactionTime(PlayerId.Player2);
 		stats._CurrentReactionTime = stats._Player1ReactionTime;
-		stats._CurrentRound = roundData.RoundNumber;
 		stats._CoinsForKill = roundData.CoinsForFight;
 
 		SceneSingleton<FightFeedback>.Instance.ShowFeedback(stats._Player1ReactionTime, !player1Won, PlayerId.Player1);

@@ -41,6 +41,7 @@ public class Notifications : LazilyCreatedSceneSingleton<Notifications>
 	{
 		Debug.Log ( "Notifications:OnApplicationQuit" );
 		
+		WA.session_ended((int)(System.DateTime.UtcNow - _sessionStart).TotalSeconds);
 		SendQueuedMessages();
 	}
 	
@@ -54,14 +55,15 @@ public class Notifications : LazilyCreatedSceneSingleton<Notifications>
 		if (zPaused)
 		{
 			_wentToBackground = System.DateTime.UtcNow;
-			WA.session_ended((int)(_wentToBackground - _sessionStart).TotalSeconds);
 			SendQueuedMessages();
 		}
 		else
 		{
-			// A short spell in the background continues the session.
+			// A short spell in the background continues the session; a longer one ends it where it
+			// went to the background and starts a new one.
 			if ((System.DateTime.UtcNow - _wentToBackground).TotalSeconds > WAPriorities.Instance._MinTimeBetweenSessionsInSeconds)
 			{
+				WA.session_ended((int)(_wentToBackground - _sessionStart).TotalSeconds);
 				StartSession();
 			}
 			CheckForLocalNotifications(false);

@@ -11,6 +11,8 @@ public class RateAppController : SceneSingleton<RateAppController>
         EtceteraAndroid.openReviewPageInPlayStore(false);
 
         PlayerProgress.Instance.RateAppDismissed = true;
+
+        SaveGame.Instance.SaveAllGameData();
 	}
 
     public void QueueShowRateScreen()

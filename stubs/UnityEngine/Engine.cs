@@ -46,7 +46,7 @@ namespace UnityEngine {
 			Resources.Reset();
 			Time.Reset();
 			Input.Reset();
-			Random.seed = 0;
+			Random.seed = Environment.TickCount;
 			AudioListener.pause = false;
 			AudioListener.volume = 1f;
 			QuitRequested = false;
