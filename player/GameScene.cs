@@ -10,8 +10,8 @@ using UnityEngine;
 
 /// <summary>
 /// The game's "Game" level as the engine would load it (built in GameScene.Scene.cs), and the typed
-/// commands a person runs it with: click NAME, tap [2], wait SECONDS, back, pause, resume, screen,
-/// quit; any other line goes to the debug console. It prints each screen change, each change of a
+/// commands a person runs it with: click NAME, tap [2], wait SECONDS, back, pause, resume, offline,
+/// online, closevideo, screen, quit; any other line goes to the debug console. It prints each screen change, each change of a
 /// visible label's text (once the text has held for a frame) and, through the stand-ins, their
 /// one-line reports.
 /// </summary>
@@ -101,6 +101,15 @@ public partial class GameScene : IDisposable
 				break;
 			case "resume":
 				Engine.SetPaused(false);
+				break;
+			case "offline":
+				Server.Stop();
+				break;
+			case "online":
+				Server.Listen();
+				break;
+			case "closevideo":
+				SponsorPay.SponsorPayPlugin.CloseVideoEarly = true;
 				break;
 			case "screen":
 				Out.Write(ScreenText());

@@ -1,5 +1,5 @@
 // Stand-in for the SponsorPay (Fyber) ad plugin (plain): an offer is always available, a "video" plays to its end
-// (or closes early when CloseVideoEarly is set), and each coin request reports the videos finished since the last one.
+// (or, once CloseVideoEarly is set, closes early), and each coin request reports the videos finished since the last one.
 using System;
 using UnityEngine;
 
@@ -22,7 +22,7 @@ namespace SponsorPay
 
 	public class SponsorPayPlugin
 	{
-		/// <summary>When set, the next videos are closed before their end (for tests).</summary>
+		/// <summary>When set, the next video is closed before its end (the start's `closevideo`).</summary>
 		public static bool CloseVideoEarly;
 
 		int _videosFinished;
@@ -70,13 +70,15 @@ namespace SponsorPay
 		public void StartBrandEngage()
 		{
 			Engine.Report("[ads] reward video plays");
-			string result = CloseVideoEarly ? "CLOSE_ABORTED" : "CLOSE_FINISHED";
+			bool closed = CloseVideoEarly;
+			CloseVideoEarly = false;
+			string result = closed ? "CLOSE_ABORTED" : "CLOSE_FINISHED";
 			Engine.Report("[ads] reward video closed: " + result);
 			if (OnBrandEngageResultReceived != null)
 			{
 				OnBrandEngageResultReceived(result);
 			}
-			if (!CloseVideoEarly)
+			if (!closed)
 			{
 				_videosFinished++;
 				RequestNewCoins();
