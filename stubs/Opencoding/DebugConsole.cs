@@ -15,7 +15,7 @@ namespace Opencoding.Console
 		/// Runs a line such as "TotalCoins 500": the first word names a static [CommandHandler] method of
 		/// the loaded code (case-insensitive), the other words are its arguments (a last string parameter
 		/// takes the rest of the line). An unknown command or a bad or missing argument prints why and
-		/// runs nothing.
+		/// runs nothing; an exception the command throws is printed too.
 		/// </summary>
 		public static bool RunCommand(string line)
 		{
@@ -55,7 +55,15 @@ namespace Opencoding.Console
 			{
 				return Fail(words[0] + ": too many arguments");
 			}
-			method.Invoke(null, args);
+			try
+			{
+				method.Invoke(null, args);
+			}
+			catch (TargetInvocationException e)
+			{
+				// A command that throws is reported, as the console does, and the game goes on.
+				return Fail(words[0] + ": " + e.InnerException.GetType().Name + ": " + e.InnerException.Message);
+			}
 			return true;
 		}
 
