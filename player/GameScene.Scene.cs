@@ -601,14 +601,21 @@ public partial class GameScene
 		Hide(Fx(indicator._HideNoOverlay, 0f), spinner);
 		indicator._SpinnySpinner = Tl(busy, "Spinner");
 
+		// The normal set-up: under each group, the parts that play its events (named after the
+		// events' first part); the silent one has none.
 		GameObject audio = Prefab("Audio");
 		Add<Fabric.FabricManager>(audio);
 		Add<Fabric.EventManager>(audio);
+		string[][] parts = { new[] { "Music" }, new[] { "Fight", "UI", "Gacha", "Vox", "Announcer" } };
 		foreach (AudioMuteManager.MuteType type in Enum.GetValues(typeof(AudioMuteManager.MuteType)))
 		{
 			GameObject group = Go(type.ToString(), audio);
 			Add<Fabric.GroupComponent>(group);
 			Add<GroupComponentMute>(group)._Type = type;
+			foreach (string part in parts[(int)type])
+			{
+				Go(part, group);
+			}
 		}
 
 		GameObject mute = Prefab("Audio_Mute");

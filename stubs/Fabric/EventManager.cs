@@ -1,4 +1,4 @@
-// Stand-in for the Fabric audio middleware's event router (plain: records and prints each event and action).
+// Stand-in for the Fabric audio middleware's event router (plain: prints each event and action, and whether it is heard).
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -22,15 +22,13 @@ namespace Fabric
 
 	/// <summary>
 	/// PlaySound and StopSound reach the active AudioComponents whose object is named after the event
-	/// (e.g. "Vox/Pool1").
+	/// (e.g. "Vox/Pool1"). A sound is heard when a live object of this set-up is named after the
+	/// event's first part ("Music" for "Music/Menu") and no group above it is muted.
 	/// </summary>
 	public class EventManager : MonoBehaviour
 	{
 		/// <summary>Cleared by reflection (FabricUtils); Instance finds or creates the next one.</summary>
 		private static EventManager _instance;
-
-		/// <summary>Every posted event as "event:action" (for tests).</summary>
-		public static List<string> Posted = new List<string>();
 
 		public static EventManager Instance
 		{
@@ -60,8 +58,8 @@ namespace Fabric
 
 		public void PostEvent(string eventName, EventAction eventAction, object parameter)
 		{
-			Posted.Add(eventName + ":" + eventAction);
-			Engine.Report("[audio] " + eventName + " " + eventAction + (parameter != null ? " " + System.Convert.ToString(parameter, System.Globalization.CultureInfo.InvariantCulture) : ""));
+			Engine.Report("[audio] " + eventName + " " + eventAction + (parameter != null ? " " + System.Convert.ToString(parameter, System.Globalization.CultureInfo.InvariantCulture) : "")
+				+ (eventAction == EventAction.PlaySound && !Heard(eventName.Split('/')[0]) ? " (muted)" : ""));
 			if (eventAction != EventAction.PlaySound && eventAction != EventAction.StopSound)
 			{
 				return;
@@ -74,10 +72,40 @@ namespace Fabric
 				}
 			}
 		}
+
+		bool Heard(string part)
+		{
+			foreach (Transform found in GetComponentsInChildren<Transform>())
+			{
+				if (found.gameObject.name == part)
+				{
+					for (Transform t = found; t != null; t = t.parent)
+					{
+						GroupComponent group = t.GetComponent<GroupComponent>();
+						if (group != null && group.Mute)
+						{
+							return false;
+						}
+					}
+					return true;
+				}
+			}
+			return false;
+		}
 	}
 
+	/// <summary>The root of an audio set-up: reports the set-up coming and going.</summary>
 	public class FabricManager : MonoBehaviour
 	{
+		void Awake()
+		{
+			Engine.Report("[audio] set-up " + name.Replace("(Clone)", "") + " loaded");
+		}
+
+		void OnDestroy()
+		{
+			Engine.Report("[audio] set-up " + name.Replace("(Clone)", "") + " unloaded");
+		}
 	}
 
 	public class GroupComponent : MonoBehaviour
