@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -25,6 +24,9 @@ public partial class GameScene : IDisposable
 	/// <summary>Seconds of frames run since the scene was built.</summary>
 	float _clock;
 
+	/// <summary>The screen last printed.</summary>
+	string _screen;
+
 	public bool QuitRequested { get; private set; }
 
 	// Labels that tick every second (the chest countdown): shown by `screen`, not echoed.
@@ -46,17 +48,12 @@ public partial class GameScene : IDisposable
 		ResetInput();
 		scene.Server = GameServerStandIn.GameServer.Start(dataFolder);
 		GameConfig.ServerAddress = scene.Server.BaseUrl;
-		FrontendScreenController.ScreenChanged = scene.ScreenChanged;
 		scene.Load();
 		return scene;
 	}
 
 	public void Dispose()
 	{
-		if (FrontendScreenController.ScreenChanged == (Action<string>)ScreenChanged)
-		{
-			FrontendScreenController.ScreenChanged = null;
-		}
 		Server.Stop();
 	}
 
@@ -113,6 +110,7 @@ public partial class GameScene : IDisposable
 				Opencoding.Console.DebugConsole.RunCommand(line);
 				break;
 		}
+		EchoScreen();
 		QuitRequested |= Engine.QuitRequested;
 		return !QuitRequested;
 	}
@@ -138,6 +136,7 @@ public partial class GameScene : IDisposable
 			Thread.Sleep(2);
 		}
 		Engine.Step();
+		EchoScreen();
 		_clock += Engine.FrameStep;
 		Echo(false);
 	}
@@ -259,9 +258,16 @@ public partial class GameScene : IDisposable
 		Out.WriteLine(string.Format(CultureInfo.InvariantCulture, "@{0:0.00} {1}", _clock, line));
 	}
 
-	void ScreenChanged(string key)
+	/// <summary>
+	/// Prints the current screen when it is not the one last printed.
+	/// </summary>
+	void EchoScreen()
 	{
-		Print("screen " + key);
+		if (CurrentScreen != _screen)
+		{
+			_screen = CurrentScreen;
+			Print("screen " + _screen);
+		}
 	}
 
 	/// <summary>
@@ -406,10 +412,9 @@ public partial class GameScene : IDisposable
 		Time.timeScale = 1f;
 		AudioListener.pause = false;
 		// The mute states are read from the new data folder's PlayerPrefs.
-		IDictionary muted = (IDictionary)typeof(AudioMuteManager).GetField("_mutedStates", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
 		foreach (AudioMuteManager.MuteType type in Enum.GetValues(typeof(AudioMuteManager.MuteType)))
 		{
-			muted[type] = PlayerPrefs.GetInt(type.ToString(), 0) == 1;
+			AudioMuteManager.SetMutedState(type, PlayerPrefs.GetInt(type.ToString(), 0) == 1);
 		}
 	}
 }

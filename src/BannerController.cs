@@ -31,10 +31,6 @@ public class BannerController : SceneSingleton<BannerController>
 		{
 			_textures[banner._BannerID] = new Texture();
 		};
-		// On a failure the banner stays hidden.
-		request.FailureCallback = delegate(ServiceReturnError error)
-		{
-		};
 		request.Request();
 	}
 

@@ -10,11 +10,6 @@ using UnityEngine;
 /// </summary>
 public class FrontendScreenController : SceneSingleton<FrontendScreenController>
 {
-	/// <summary>
-	/// Raised with the new screen's key each time a screen shows.
-	/// </summary>
-	public static Action<string> ScreenChanged;
-
 	private Dictionary<string, FrontendScreen> _screens = new Dictionary<string, FrontendScreen>();
 
 	/// <summary>
@@ -170,11 +165,6 @@ public class FrontendScreenController : SceneSingleton<FrontendScreenController>
 		if (transition != null)
 		{
 			transition.Play(screen);
-		}
-
-		if (ScreenChanged != null)
-		{
-			ScreenChanged(_currentScreenKey);
 		}
 	}
 

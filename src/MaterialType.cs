@@ -1,5 +1,3 @@
 public enum MaterialType
 {
-	Body,
-	Teeth,
 }

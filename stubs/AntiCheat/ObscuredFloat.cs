@@ -3,9 +3,9 @@ using System;
 
 namespace CodeStage.AntiCheat.ObscuredTypes
 {
-	public struct ObscuredFloat : IEquatable<ObscuredFloat>
+	public struct ObscuredFloat
 	{
-		private const int CryptoKey = 230887;
+		private const int CryptoKey = 0x1C4E6A;
 
 		private int _key;
 		private int _hidden;
@@ -37,26 +37,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 		public static implicit operator float(ObscuredFloat value)
 		{
 			return value.Value;
-		}
-
-		public bool Equals(ObscuredFloat other)
-		{
-			return Value.Equals(other.Value);
-		}
-
-		public override bool Equals(object obj)
-		{
-			return obj is ObscuredFloat && Equals((ObscuredFloat)obj);
-		}
-
-		public override int GetHashCode()
-		{
-			return Value.GetHashCode();
-		}
-
-		public override string ToString()
-		{
-			return Value.ToString();
 		}
 	}
 }

@@ -3,10 +3,10 @@ using System;
 
 namespace CodeStage.AntiCheat.ObscuredTypes
 {
-	public struct ObscuredInt : IEquatable<ObscuredInt>
+	public struct ObscuredInt
 	{
 		// The key GetEncrypted/Decrypt share; each instance keeps its own random key in memory.
-		private const int CryptoKey = 444444;
+		private const int CryptoKey = 0x2B3D5F;
 
 		private int _key;
 		private int _hidden;
@@ -38,26 +38,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 		public static implicit operator int(ObscuredInt value)
 		{
 			return value.Value;
-		}
-
-		public bool Equals(ObscuredInt other)
-		{
-			return Value == other.Value;
-		}
-
-		public override bool Equals(object obj)
-		{
-			return obj is ObscuredInt && Equals((ObscuredInt)obj);
-		}
-
-		public override int GetHashCode()
-		{
-			return Value.GetHashCode();
-		}
-
-		public override string ToString()
-		{
-			return Value.ToString();
 		}
 	}
 }

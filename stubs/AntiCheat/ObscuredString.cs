@@ -3,10 +3,10 @@ using System;
 
 namespace CodeStage.AntiCheat.ObscuredTypes
 {
-	public sealed class ObscuredString : IEquatable<ObscuredString>
+	public sealed class ObscuredString
 	{
 		// The key GetEncrypted/EncryptDecrypt share; each instance keeps its own random key in memory.
-		private const string CryptoKey = "4441";
+		private const string CryptoKey = "Duel";
 
 		private string _key;
 		private string _hidden;
@@ -47,26 +47,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 		public static implicit operator string(ObscuredString value)
 		{
 			return value == null ? null : value.Value;
-		}
-
-		public bool Equals(ObscuredString other)
-		{
-			return (object)other != null && Value == other.Value;
-		}
-
-		public override bool Equals(object obj)
-		{
-			return Equals(obj as ObscuredString);
-		}
-
-		public override int GetHashCode()
-		{
-			return Value.GetHashCode();
-		}
-
-		public override string ToString()
-		{
-			return Value;
 		}
 	}
 }

@@ -13,32 +13,10 @@ namespace JsonFx.Json
 		private string _input;
 		private JsonReaderSettings _settings;
 
-		public JsonReader(string input) : this(input, new JsonReaderSettings())
-		{
-		}
-
 		public JsonReader(string input, JsonReaderSettings settings)
 		{
 			_input = input;
 			_settings = settings;
-		}
-
-		public static T Deserialize<T>(string input)
-		{
-			return new JsonReader(input).Deserialize<T>();
-		}
-
-		public T Deserialize<T>()
-		{
-			object value = Deserialize(typeof(T));
-			return value is T ? (T)value : default(T);
-		}
-
-		// Untyped: objects as Dictionary<string, object>, arrays as object[] (Dictionary<string, object>[]
-		// when every item is an object), numbers as int, long or double.
-		public object Deserialize()
-		{
-			return Deserialize(null);
 		}
 
 		// Text that is not JSON, or does not read as the asked type, gives null.
@@ -188,6 +166,8 @@ namespace JsonFx.Json
 			return element.GetDouble();
 		}
 
+		// Untyped: objects as Dictionary<string, object>, arrays as object[] (Dictionary<string, object>[]
+		// when every item is an object), numbers as int, long or double.
 		private static object Untyped(JsonElement element)
 		{
 			switch (element.ValueKind)

@@ -41,18 +41,7 @@ public static class NGUITools
 {
 	public static void Destroy(GameObject obj)
 	{
-		if (obj == null)
-		{
-			return;
-		}
-		if (Application.isPlaying)
-		{
-			Object.Destroy(obj);
-		}
-		else
-		{
-			Object.DestroyImmediate(obj);
-		}
+		Object.Destroy(obj);
 	}
 
 	/// <summary>The first T on the object itself or one of its parents.</summary>

@@ -1,11 +1,11 @@
 // Stand-in for the Unity engine's Application, Time, Random, Screen, SystemInfo, QualitySettings and Debug (plain; see README).
 namespace UnityEngine {
 	public enum ThreadPriority {
-		Low = 0, BelowNormal = 1, Normal = 2, High = 4,
+		Low,
 	}
 
 	public enum DeviceType {
-		Unknown, Handheld, Console, Desktop,
+		Handheld,
 	}
 
 	/// <summary>Device actions print one line through Engine.Report.</summary>

@@ -69,8 +69,8 @@ namespace UnityEngine {
 			if(componentType == typeof(Transform))
 				return m_Transform;
 			foreach(RequireComponent r in componentType.GetCustomAttributes(typeof(RequireComponent), true))
-				if(r.m_Type0 != null && GetComponent(r.m_Type0) == null)
-					AddComponent(r.m_Type0);
+				if(r.Required != null && GetComponent(r.Required) == null)
+					AddComponent(r.Required);
 			Component c = AddRaw(componentType);
 			MonoBehaviour mb = c as MonoBehaviour;
 			if(mb != null)

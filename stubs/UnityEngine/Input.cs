@@ -2,14 +2,10 @@
 using System.Collections.Generic;
 
 namespace UnityEngine {
-	/// <summary>The engine's key codes (same values).</summary>
+	/// <summary>The keys and mouse buttons the game asks about.</summary>
 	public enum KeyCode {
-		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276,
-		RightShift = 303, LeftShift = 304,
-		Mouse0 = 323, Mouse1, Mouse2, Mouse3, Mouse4, Mouse5, Mouse6,
+		Escape, Space, LeftShift, RightShift,
+		Mouse0, Mouse1, Mouse2, Mouse3, Mouse4, Mouse5,
 	}
 
 	public enum TouchPhase {
@@ -27,7 +23,7 @@ namespace UnityEngine {
 	}
 
 	/// <summary>
-	/// Keys come from Engine.PressKey: down (and held) during the next frame only; Mouse0..Mouse6 are
+	/// Keys come from Engine.PressKey: down (and held) during the next frame only; Mouse0..Mouse5 are
 	/// the mouse buttons. mousePosition and touches hold what the start sets.
 	/// </summary>
 	public static class Input {

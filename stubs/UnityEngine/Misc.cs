@@ -189,9 +189,9 @@ namespace UnityEngine {
 	/// <summary>AddComponent adds the required component first when the object lacks it.</summary>
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
 	public sealed class RequireComponent : Attribute {
-		public Type m_Type0;
+		public Type Required;
 
-		public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
+		public RequireComponent(Type requiredComponent) { Required = requiredComponent; }
 	}
 }
 

@@ -8,10 +8,10 @@ namespace VoxelBusters.NativePlugins
 {
 	public class GameServices
 	{
-		/// <summary>The best score submitted per leaderboard id (for tests).</summary>
-		public Dictionary<string, long> Scores = new Dictionary<string, long>();
-		/// <summary>The progress (percent) reported per achievement id (for tests).</summary>
-		public Dictionary<string, double> Progress = new Dictionary<string, double>();
+		/// <summary>The best score submitted per leaderboard id.</summary>
+		Dictionary<string, long> Scores = new Dictionary<string, long>();
+		/// <summary>The progress (percent) reported per achievement id.</summary>
+		Dictionary<string, double> Progress = new Dictionary<string, double>();
 
 		public bool LocalUserAuthenticated { get; private set; }
 
