@@ -560,7 +560,9 @@ public class JobTests
 			Assert.Equal(LoadedManagedAsset.LoadingState.Loaded, loaded.State);
 			Assert.Same(Resources.Load("WarriorDefinitions/Warrior1", typeof(WarriorVisuals)), now.Got);
 
-			// Asynchronous loads wait their turn in their queue; two refs share one load.
+			// Asynchronous loads wait their turn in their queue; two refs share one load. The start loaded
+			// Warrior2: it is dropped so that this load reads it afresh.
+			Resources.UnloadAsset(Resources.Load("WarriorDefinitions/Warrior2"));
 			Ref a1 = new Ref("WarriorDefinitions/Warrior2", LoadMethod.Asynchronous);
 			Ref a2 = new Ref("WarriorDefinitions/Warrior2", LoadMethod.Asynchronous);
 			LoadedManagedAsset a = new LoadedManagedAsset(a1);
@@ -575,6 +577,8 @@ public class JobTests
 			Assert.True(w.Until(() => a.State == LoadedManagedAsset.LoadingState.Loaded, 1f));
 			Assert.NotEqual(LoadedManagedAsset.LoadingState.Loaded, c.State);
 			Assert.Equal("Warrior2", a1.Got.name);
+			Assert.IsType<WarriorVisuals>(a1.Got);
+			Assert.True(((WarriorVisuals)a1.Got).NumberOfOutfits > 0);
 			Assert.Same(a1.Got, a2.Got);
 			Assert.True(w.Until(() => c.State == LoadedManagedAsset.LoadingState.Loaded, 1f));
 			Assert.Null(b1.Got);

@@ -44,12 +44,8 @@ namespace UnityEngine {
 			Object o;
 			if(s_Registered.TryGetValue(path, out o) && !Object.IsNull(o))
 				return Fit(o, type);
-			// An untyped load of a file without "$type" made a plain ScriptableObject: a typed load reads it again.
-			if(s_Cache.TryGetValue(path, out o) && !Object.IsNull(o)) {
-				Object fit = Fit(o, type);
-				if(fit != null || o.GetType() != typeof(ScriptableObject))
-					return fit;
-			}
+			if(s_Cache.TryGetValue(path, out o) && !Object.IsNull(o))
+				return Fit(o, type);
 			string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".json");
 			if(File.Exists(file))
 				return AssetReader.Read(path, file, type);
