@@ -33,7 +33,7 @@ public class JobTests
 		Assert.Equal("Coins: 0", w.Label("Coins"));
 		Assert.Equal("Best score: 0", w.Label("BestScore"));
 		Assert.Equal("Bonus chest ready!", w.Label("ChestReady"));
-		Assert.Equal("Warriors: 1 of 6", w.Label("Warriors"));
+		Assert.Equal("Warriors: 1 of 30", w.Label("Warriors"));
 		WarriorVisuals mine = w.Progress.SelectedWarrior;
 		Assert.Contains(mine, AvailableWarriors.Instance.KeyLineUpWarriorList);
 		Assert.Equal(mine.name, w.SavedProgress.GetProperty("_UnlockedWarriors")[0].GetString());
@@ -225,8 +225,8 @@ public class JobTests
 			string other = mine == "Warrior1" ? "Warrior2" : "Warrior1";
 			w.Run("UnlockWarrior " + other, "click ArmyButton", "wait 1");
 			Assert.Equal("ArmyOverview", w.Screen);
-			Assert.Equal(6, w.Scene.VisibleLabels().FindAll(l => l.Key.EndsWith("/Name")).Count);
-			Assert.Equal(4, w.Scene.VisibleLabels().FindAll(l => l.Key.EndsWith("/Locked")).Count);
+			Assert.Equal(30, w.Scene.VisibleLabels().FindAll(l => l.Key.EndsWith("/Name")).Count);
+			Assert.Equal(28, w.Scene.VisibleLabels().FindAll(l => l.Key.EndsWith("/Locked")).Count);
 			w.Run("click Warrior6", "wait 1");
 			Assert.Equal("ArmyOverview", w.Screen);
 
@@ -370,14 +370,14 @@ public class JobTests
 		Assert.ThrowsAny<JsonException>(() => JsonDocument.Parse(File.ReadAllText(file)));
 		Assert.True(File.Exists(file + ".bak"));
 		w = w.Restart().Start();
-		Assert.Equal("Warriors: 2 of 6", w.Label("Warriors"));
+		Assert.Equal("Warriors: 2 of 30", w.Label("Warriors"));
 		Assert.Equal("Coins: 0", w.Label("Coins"));
 
 		w.Run("DeleteSaveGame");
 		Assert.True(w.Scene.QuitRequested);
 		using (w = w.Restart().Start())
 		{
-			Assert.Equal("Warriors: 1 of 6", w.Label("Warriors"));
+			Assert.Equal("Warriors: 1 of 30", w.Label("Warriors"));
 			Assert.Equal(1, w.SavedProgress.GetProperty("_UnlockedWarriors").GetArrayLength());
 		}
 	}

@@ -115,7 +115,7 @@ public class ProgressRuleTests
 		using (World w = OnSummonScreen())
 		{
 			PlayerProgress p = w.Progress;
-			w.Run("GachaDupes false", "UnlockWarrior Warrior1", "UnlockWarrior Warrior2", "UnlockWarrior Warrior3");
+			w.Run("GachaDupes false", "TotalCoins 30000", "UnlockWarrior Warrior1", "UnlockWarrior Warrior2", "UnlockWarrior Warrior3");
 			int total = AvailableWarriors.Instance._Warriors.Length;
 			while (p.NumberOfUnlockedWarriors < total)
 			{
