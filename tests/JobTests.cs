@@ -33,7 +33,7 @@ public class JobTests
 		Assert.Equal("Coins: 0", w.Label("Coins"));
 		Assert.Equal("Best score: 0", w.Label("BestScore"));
 		Assert.Equal("Bonus chest ready!", w.Label("ChestReady"));
-		Assert.Equal("Warriors: 1 of 6", w.Label("Warriors"));
+		Assert.Equal("Warriors: 1 of 30", w.Label("Warriors"));
 		WarriorVisuals mine = w.Progress.SelectedWarrior;
 		Assert.Contains(mine, AvailableWarriors.Instance.KeyLineUpWarriorList);
 		Assert.Equal(mine.name, w.SavedProgress.GetProperty("_UnlockedWarriors")[0].GetString());
@@ -225,8 +225,8 @@ public class JobTests
 			string other = mine == "Warrior1" ? "Warrior2" : "Warrior1";
 			w.Run("UnlockWarrior " + other, "click ArmyButton", "wait 1");
 			Assert.Equal("ArmyOverview", w.Screen);
-			Assert.Equal(6, w.Scene.VisibleLabels().FindAll(l => l.Key.EndsWith("/Name")).Count);
-			Assert.Equal(4, w.Scene.VisibleLabels().FindAll(l => l.Key.EndsWith("/Locked")).Count);
+			Assert.Equal(30, w.Scene.VisibleLabels().FindAll(l => l.Key.EndsWith("/Name")).Count);
+			Assert.Equal(28, w.Scene.VisibleLabels().FindAll(l => l.Key.EndsWith("/Locked")).Count);
 			w.Run("click Warrior6", "wait 1");
 			Assert.Equal("ArmyOverview", w.Screen);
 
@@ -370,14 +370,14 @@ public class JobTests
 		Assert.ThrowsAny<JsonException>(() => JsonDocument.Parse(File.ReadAllText(file)));
 		Assert.True(File.Exists(file + ".bak"));
 		w = w.Restart().Start();
-		Assert.Equal("Warriors: 2 of 6", w.Label("Warriors"));
+		Assert.Equal("Warriors: 2 of 30", w.Label("Warriors"));
 		Assert.Equal("Coins: 0", w.Label("Coins"));
 
 		w.Run("DeleteSaveGame");
 		Assert.True(w.Scene.QuitRequested);
 		using (w = w.Restart().Start())
 		{
-			Assert.Equal("Warriors: 1 of 6", w.Label("Warriors"));
+			Assert.Equal("Warriors: 1 of 30", w.Label("Warriors"));
 			Assert.Equal(1, w.SavedProgress.GetProperty("_UnlockedWarriors").GetArrayLength());
 		}
 	}
@@ -560,7 +560,9 @@ public class JobTests
 			Assert.Equal(LoadedManagedAsset.LoadingState.Loaded, loaded.State);
 			Assert.Same(Resources.Load("WarriorDefinitions/Warrior1", typeof(WarriorVisuals)), now.Got);
 
-			// Asynchronous loads wait their turn in their queue; two refs share one load.
+			// Asynchronous loads wait their turn in their queue; two refs share one load. The start loaded
+			// Warrior2: it is dropped so that this load reads it afresh.
+			Resources.UnloadAsset(Resources.Load("WarriorDefinitions/Warrior2"));
 			Ref a1 = new Ref("WarriorDefinitions/Warrior2", LoadMethod.Asynchronous);
 			Ref a2 = new Ref("WarriorDefinitions/Warrior2", LoadMethod.Asynchronous);
 			LoadedManagedAsset a = new LoadedManagedAsset(a1);
@@ -575,6 +577,8 @@ public class JobTests
 			Assert.True(w.Until(() => a.State == LoadedManagedAsset.LoadingState.Loaded, 1f));
 			Assert.NotEqual(LoadedManagedAsset.LoadingState.Loaded, c.State);
 			Assert.Equal("Warrior2", a1.Got.name);
+			Assert.IsType<WarriorVisuals>(a1.Got);
+			Assert.True(((WarriorVisuals)a1.Got).NumberOfOutfits > 0);
 			Assert.Same(a1.Got, a2.Got);
 			Assert.True(w.Until(() => c.State == LoadedManagedAsset.LoadingState.Loaded, 1f));
 			Assert.Null(b1.Got);
