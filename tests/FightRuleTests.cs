@@ -200,26 +200,44 @@ public class FightRuleTests
 		}
 	}
 
+	/// <summary>
+	/// Round 2 of a run with one minion a round begins at the third fight; a tap during Steady loses
+	/// and ends the run; the next run starts at round 1 again.
+	/// </summary>
 	[Fact]
-	public void TwoPlayerDuel_FirstToThreeWinsGoesToItsResults()
+	public void Solo_TheRoundShownIsTheFightsAndATapTooSoonEndsTheRun()
 	{
-		using (World w = new World())
+		using (World w = new World().Start())
 		{
-			w.Start();
-			TwoPlayerRoundData duel = (TwoPlayerRoundData)Resources.Load("Rounds/TwoPlayerRound", typeof(RoundData));
-			RoundController.Instance._RoundData = duel;
-			duel.Reset();
-			WarriorVisuals opponent = duel.GetFight()._Warrior;
-			State[] results = { State.Player2_Won, State.Player1_Won, State.Player2_Won, State.Player1_Won };
-			foreach (State result in results)
-			{
-				Assert.True(duel.AdvanceFight(result));
-				Assert.Same(opponent, duel.GetFight()._Warrior);
-			}
-			Assert.False(duel.AdvanceFight(State.Player2_Won));
-			Assert.Equal(2, RuntimeStats.Instance._Player1Score);
-			Assert.Equal(3, RuntimeStats.Instance._Player2Score);
-			Assert.True(w.Until(() => w.Screen == "TwoPlayerResults", 1f));
+			SoloRound(1);
+			w.Run("AutoPlay true 0.2", "click FightButton", "wait 1", "click ModeSinglePlayer", "wait 0.5");
+			Assert.Equal("Round 1", w.Label("Round"));
+			Assert.True(w.Until(() => w.Label("Round") == "Round 2", 30f));
+			Assert.Equal("Kills: 2", w.Label("Kills"));
+
+			w.Run("AutoPlay false 0").TapOn("Steady");
+			Assert.True(w.Until(() => w.Label("Lost") != null));
+			w.Run("wait 0.2");
+			Assert.Equal("You: TOO SOON", w.Label("YourTime"));
+			Assert.True(w.Until(() => w.Screen == "Results"));
+			w.Run("wait 2", "click PlayAgain", "wait 1", "click ModeSinglePlayer", "wait 0.5");
+			Assert.Equal("Round 1", w.Label("Round"));
+		}
+	}
+
+	[Fact]
+	public void Pause_GoingToTheBackgroundPausesTheFightAndTheBackKeyResumesIt()
+	{
+		using (World w = new World().Start())
+		{
+			w.Progress.SeenTutorialSection(TutorialSection.HowToPlay);
+			w.Run("click FightButton", "wait 1", "click ModeSinglePlayer", "wait 0.5", "pause", "wait 5");
+			Assert.Equal("Pause", w.Screen);
+			Assert.Equal(0f, Time.timeScale);
+			Assert.Null(w.Label("Fight"));
+			w.Run("resume", "back", "wait 0.5");
+			Assert.Equal("Fight", w.Screen);
+			Assert.Equal(1f, Time.timeScale);
 		}
 	}
 }

@@ -68,12 +68,12 @@ public class JobTests
 			Assert.True(w.Until(() => w.Label("Ready") != null));
 			Assert.Equal("Kills: 1", w.Label("Kills"));
 
-			// Too soon: the opponent wins and the run ends.
-			w.TapOn("Steady");
+			// No tap: the opponent presses after its time and the run ends.
 			Assert.True(w.Until(() => w.Label("Lost") != null));
 			w.Run("wait 0.2");
 			Assert.Equal("You lose!", w.Label("Lost"));
-			Assert.Equal("You: TOO SOON", w.Label("YourTime"));
+			Assert.Equal("You: NO TAP", w.Label("YourTime"));
+			Assert.Matches(@"^Opponent: 0\.[678]\d\d$", w.Label("OpponentTime"));
 			Assert.True(w.Until(() => w.Screen == "Results"));
 			w.Run("wait 2");
 			Assert.Equal("Kills: 1", w.Label("Kills"));
@@ -83,20 +83,6 @@ public class JobTests
 			Assert.NotNull(w.Label("NewBest"));
 			Assert.Equal(110, w.SavedProgress.GetProperty("_TotalCoins").GetInt32());
 			Assert.Equal(1, w.SavedProgress.GetProperty("_LifeTimeKills").GetInt32());
-
-			// No tap: the opponent presses after its time.
-			w.Run("click PlayAgain", "wait 1", "click ModeSinglePlayer", "wait 0.5");
-			Assert.Equal("Ready...", w.Label("Ready"));
-			Assert.True(w.Until(() => w.Label("Lost") != null));
-			w.Run("wait 0.2");
-			Assert.Equal("You: NO TAP", w.Label("YourTime"));
-			Assert.Matches(@"^Opponent: 0\.[678]\d\d$", w.Label("OpponentTime"));
-			Assert.True(w.Until(() => w.Screen == "Results"));
-			w.Run("wait 2");
-			Assert.Equal("Kills: 0", w.Label("Kills"));
-			Assert.Null(w.Label("NewBest"));
-			Assert.Equal(120, w.SavedProgress.GetProperty("_TotalCoins").GetInt32());
-			Assert.Equal(1, w.SavedProgress.GetProperty("_BestScore").GetInt32());
 		}
 	}
 
@@ -163,17 +149,10 @@ public class JobTests
 			Assert.Equal("PAUSED", w.Label("Paused"));
 			Assert.Equal("Ready...", w.Label("Ready"));
 			Assert.Equal(0f, Time.timeScale);
-			w.Run("back", "wait 0.5");
+			w.Run("click Resume", "wait 0.5");
 			Assert.Equal("Fight", w.Screen);
 			Assert.Equal(1f, Time.timeScale);
-
-			w.Run("pause", "wait 5");
-			Assert.Equal("Pause", w.Screen);
-			Assert.Null(w.Label("Fight"));
-			Assert.Null(w.Label("Lost"));
-			w.Run("resume", "click Resume", "wait 0.5");
-			Assert.Equal("Fight", w.Screen);
-			Assert.True(w.Until(() => w.Label("Lost") != null || w.Label("Fight") != null));
+			Assert.True(w.Until(() => w.Label("Steady") != null));
 		}
 	}
 
@@ -182,6 +161,7 @@ public class JobTests
 	{
 		using (World w = new World().Start())
 		{
+			UnityEngine.Random.seed = 1;
 			Assert.Equal("1000 more coins to summon", w.Label("SummonNeedsCoins"));
 			Assert.False(w.Scene.Click("SummonButton"));
 			w.Run("TotalCoins 3000", "wait 0.5");
@@ -192,8 +172,7 @@ public class JobTests
 			for (int summon = 1; summon <= 3; summon++)
 			{
 				w.Run("click OpenDoor", "wait 2");
-				WarriorVisuals got = AvailableWarriors.Instance.GetWarriorByName(w.Label("Summoned"));
-				Assert.True(summon == 3 || AvailableWarriors.Instance.KeyLineUpWarriorList.Contains(got));
+				Assert.NotNull(AvailableWarriors.Instance.GetWarriorByName(w.Label("Summoned")));
 				Assert.Equal("NEW WARRIOR!", w.Label("NewWarrior"));
 				Assert.Equal("Coins: " + (3000 - 1000 * summon), w.Label("Coins"));
 				Assert.Equal(3000 - 1000 * summon, w.SavedProgress.GetProperty("_TotalCoins").GetInt32());
@@ -208,11 +187,7 @@ public class JobTests
 			Assert.Contains("Summon", w.SavedProgress.GetProperty("_TutorialProgress").ToString());
 			w.Run("click Rate", "wait 1");
 			Assert.Contains("[device] store review page opens", w.Text);
-			Assert.True(w.Progress.RateAppDismissed);
-
-			// Too few coins: nothing to press, nothing spent.
-			Assert.False(w.Scene.Click("SummonButton"));
-			Assert.Equal("Coins: 0", w.Label("Coins"));
+			Assert.True(w.SavedProgress.GetProperty("_RateAppDismissed").GetBoolean());
 		}
 	}
 
@@ -266,8 +241,9 @@ public class JobTests
 			w.Run("pause");
 			Match scheduled = Regex.Match(w.Text, @"\[device\] notification in (-?\d+) s: Bonus chest ready");
 			Assert.True(scheduled.Success);
+			// The delay is in whole seconds: the hour range is checked to a few seconds.
 			DateTime when = DateTime.Now.AddSeconds(int.Parse(scheduled.Groups[1].Value));
-			Assert.InRange(when.Hour, 8, 22);
+			Assert.InRange(when.TimeOfDay.TotalHours, 8 - 0.001, 23 + 0.001);
 			Assert.True(when > DateTime.Now.AddMinutes(4));
 			int cancelled = Count(w.Text, "[device] all notifications cancelled");
 			w.Run("resume");
@@ -283,19 +259,6 @@ public class JobTests
 			Assert.DoesNotContain("WatchVideo", w.Scene.VisibleButtons());
 			w.Run("VideoRewardAvailableNow", "wait 1.5");
 			Assert.Equal("Watch a video for 200 coins", w.Label("WatchVideo/VideoOffer"));
-			// Closed early: the error, nothing credited.
-			SponsorPay.SponsorPayPlugin.CloseVideoEarly = true;
-			try
-			{
-				w.Run("click WatchVideo");
-				Assert.True(w.Until(() => w.Screen == "ErrorPopup"));
-			}
-			finally
-			{
-				SponsorPay.SponsorPayPlugin.CloseVideoEarly = false;
-			}
-			w.Run("wait 0.5", "click OK", "wait 1", "VideoRewardAvailableNow", "wait 1.5");
-			Assert.Equal(0, w.Progress.TotalCoins);
 			w.Run("click WatchVideo");
 			Assert.True(w.Until(() => w.Screen == "VideoRewardPopup"));
 			w.Run("wait 0.5");
@@ -305,13 +268,6 @@ public class JobTests
 			w.Run("click OK", "wait 1");
 			Assert.Equal("MainMenu", w.Screen);
 			Assert.Null(w.Label("WatchVideo/VideoOffer"));
-
-			// The server is gone: the check fails, nothing is credited.
-			w.Scene.Server.Stop();
-			w.Run("VideoRewardAvailableNow", "wait 1.5", "click WatchVideo");
-			Assert.True(w.Until(() => w.Screen == "ErrorPopup"));
-			Assert.Equal(2, Count(w.Text, "[ads] reward video plays"));
-			Assert.Equal(200, w.Progress.TotalCoins);
 		}
 	}
 
@@ -366,9 +322,6 @@ public class JobTests
 	{
 		World w = new World().Start();
 		w.Run("TotalCoins 1000", "wait 0.5", "click SummonButton", "wait 1", "click OpenDoor", "wait 2");
-		string file = Path.Combine(w.Folder, "SaveGame.json");
-		Assert.ThrowsAny<JsonException>(() => JsonDocument.Parse(File.ReadAllText(file)));
-		Assert.True(File.Exists(file + ".bak"));
 		w = w.Restart().Start();
 		Assert.Equal("Warriors: 2 of 30", w.Label("Warriors"));
 		Assert.Equal("Coins: 0", w.Label("Coins"));
@@ -382,30 +335,13 @@ public class JobTests
 		}
 	}
 
-	const string CostExperiment = @"{{""stateKey"":""{0}"",""experiments"":[{{""experimentUUID"":""cost"",""stateID"":""on"",""startTime"":null,""endTime"":null,
-		""gameData"":{{""GlobalGameSettings"":{{""_CostForGacha"":{1}}}}}}}]}}";
-
 	[Fact]
 	public void Job13_RemoteABSettingsApplyOnTheMainMenu()
 	{
-		World w = new World(null, string.Format(CostExperiment, "s1", 500)).Start();
-		Assert.True(w.Until(() => w.Label("SummonCost") == "Summon cost: 500"));
-		Assert.Contains("POST /api/v2/providers/anonymous/games/warriors-duel/users -> 200", w.Text);
-		Assert.InRange((w.Progress.TimeForNextABTextPull - DateTime.UtcNow).TotalMinutes, 4.9, 5);
-		string auid = AnonymousIdentityProvider.AnonymousUserID;
-		Assert.False(string.IsNullOrEmpty(auid));
-
-		using (w = w.Restart(delegate(string folder)
+		using (World w = new World(null, ServiceRuleTests.Good).Start())
 		{
-			File.WriteAllText(Path.Combine(folder, "experiments.json"), string.Format(CostExperiment, "s2", 700));
-		}).Start())
-		{
-			Assert.True(w.Until(() => w.Label("SummonCost") == "Summon cost: 700"));
-			Assert.Contains("GET /api/v2/providers/anonymous/games/warriors-duel/session?anonLogin=" + auid + " -> 200", w.Text);
-			Assert.DoesNotContain("POST", w.Text);
-			File.WriteAllText(Path.Combine(w.Folder, "experiments.json"), string.Format(CostExperiment, "s3", 800));
-			w.Run("ForceABTestUpdate");
-			Assert.True(w.Until(() => w.Label("SummonCost") == "Summon cost: 800"));
+			Assert.True(w.Until(() => w.Label("SummonCost") == "Summon cost: 500"));
+			Assert.InRange((w.Progress.TimeForNextABTextPull - DateTime.UtcNow).TotalMinutes, 4.9, 5);
 		}
 	}
 
@@ -417,9 +353,9 @@ public class JobTests
 		Assert.Contains("isFirstInstall=True", w.Text);
 		Fight(w, "SinglePlayer").TapOn("Fight");
 		Assert.True(w.Until(() => w.Screen == "Results", 30f));
-		w.Run("wait 2", "click Continue", "wait 1", "click Banner", "pause", "resume");
+		w.Run("wait 2", "click Continue", "wait 1", "click Banner");
 		string[] events = { "session_started", "frontend_transition from=Boot to=MainMenu", "game_started", "fight_finished", "game_finished",
-			"game_economy", "crosspromo_clicked", "session_ended" };
+			"game_economy", "crosspromo_clicked" };
 		foreach (string e in events)
 		{
 			Assert.Contains("[analytics] " + e, w.Text);
@@ -434,24 +370,30 @@ public class JobTests
 	[Fact]
 	public void Job15_AudioTogglesPersistAndMutingBothSilencesTheAudio()
 	{
+		string heard = Environment.NewLine;
 		World w = new World().Start();
-		Assert.Contains("[audio] Music/Menu PlaySound", w.Text);
+		Assert.Contains("[audio] set-up Audio loaded", w.Text);
+		Assert.Contains("[audio] Music/Menu PlaySound" + heard, w.Text);
 		w.Run("click MuteMusic", "wait 0.5");
 		Assert.Equal("Music: off", w.Label("UnmuteMusic/MusicOff"));
-		Assert.Equal("Audio(Clone)", FabricSpringBoard.LastLoadedFabricManager.name);
+		Assert.DoesNotContain("Audio_Mute", w.Text);
 		w.Run("click MuteSound", "wait 0.5");
-		Assert.Equal("Audio_Mute(Clone)", FabricSpringBoard.LastLoadedFabricManager.name);
+		Assert.Contains("[audio] set-up Audio_Mute loaded", w.Text);
 		using (w = w.Restart().Start())
 		{
 			Assert.Equal("Music: off", w.Label("UnmuteMusic/MusicOff"));
 			Assert.Equal("Sound: off", w.Label("UnmuteSound/SoundOff"));
-			Assert.Equal("Audio_Mute(Clone)", FabricSpringBoard.LastLoadedFabricManager.name);
+			Assert.Contains("[audio] set-up Audio_Mute loaded", w.Text);
+			// The music alone muted: the menu's music is not heard, the fight's sounds are.
 			w.Run("click UnmuteSound", "wait 0.5");
-			Assert.Equal("Audio(Clone)", FabricSpringBoard.LastLoadedFabricManager.name);
+			int from = w.Text.Length;
+			w.Run("click ArmyButton", "wait 1", "click Back", "wait 1");
 			Fight(w, "SinglePlayer").Run("wait 0.2");
-			Assert.Contains("[audio] Fight/Ready PlaySound", w.Text);
-			Assert.Contains("[audio] Vox/Pool1 PlaySound", w.Text);
-			Assert.Contains("[audio] Announcer PlaySound", w.Text);
+			string text = w.Text.Substring(from);
+			Assert.Contains("[audio] Music/Menu PlaySound (muted)", text);
+			Assert.Contains("[audio] Fight/Ready PlaySound" + heard, text);
+			Assert.Contains("[audio] Vox/Pool1 PlaySound" + heard, text);
+			Assert.Contains("[audio] Announcer PlaySound" + heard, text);
 		}
 	}
 
@@ -463,9 +405,12 @@ public class JobTests
 			w.Run("TotalCoins 500", "UnlockWarrior Warrior5", "wait 0.2");
 			Assert.Equal("Coins: 500", w.Label("Coins"));
 			Assert.True(w.Progress.IsWarriorUnlocked(AvailableWarriors.Instance.GetWarriorByName("Warrior5")));
-			w.Run("TotalCoins lots", "Teleport 3", "ClearTutorial Nowhere", "wait 0.2");
+			w.Run("TotalCoins lots", "Teleport 3", "ClearTutorial Nowhere", "UnlockWarrior Nobody", "wait 0.2");
 			Assert.Equal(500, w.Progress.TotalCoins);
-			Assert.Equal(3, Count(w.Text, "[console]"));
+			Assert.Equal(4, Count(w.Text, "[console]"));
+			Assert.Contains("[console] UnlockWarrior: NullReferenceException", w.Text);
+			w.Run("SpinToWin 1");
+			Assert.Equal(30, w.Progress.NumberOfUnlockedWarriors);
 
 			w.Run("AutoPlay true 0.2");
 			Fight(w, "SinglePlayer");

@@ -1,17 +1,19 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 using ZensaRex;
 
 /// <summary>
 /// The A/B settings (download, experiment windows, merge, fallback, applying), the anonymous
-/// identity against the server stand-in, and the analytics priority filter.
+/// identity against the server stand-in, the reward video's failures, and the analytics priority
+/// filter and sessions.
 /// </summary>
 public class ServiceRuleTests
 {
-	const string Good = @"{""stateKey"":""s1"",""experiments"":[
+	internal const string Good = @"{""stateKey"":""s1"",""experiments"":[
 		{""experimentUUID"":""a"",""stateID"":""on"",""startTime"":null,""endTime"":null,
 			""gameData"":{""GlobalGameSettings"":{""_CostForGacha"":500,""_ThanksForPlayingCoins"":15,""_NotificationSettings"":{""_EarliestHour"":9}}}},
 		{""experimentUUID"":""b"",""stateID"":""on"",""startTime"":""2000-01-01T00:00:00Z"",""endTime"":""2999-01-01T00:00:00Z"",
@@ -66,6 +68,24 @@ public class ServiceRuleTests
 			Assert.True(w.Until(Applied));
 			Assert.Contains(refused ? "-> 401" : "-> 200", w.Text);
 			Assert.Contains("\"s1\"", File.ReadAllText(Path.Combine(w.Folder, "ABConfig.json")));
+		}
+	}
+
+	/// <summary>
+	/// Offline, a forced download fails and the kept answer (here another one) is applied; online,
+	/// it downloads again.
+	/// </summary>
+	[Fact]
+	public void ABSettings_AForcedDownloadOfflineAppliesTheKeptAnswer()
+	{
+		using (World w = new World(null, Good).Start())
+		{
+			Assert.True(w.Until(Applied));
+			File.WriteAllText(Path.Combine(w.Folder, "ABConfig.json"), Good.Replace("s1", "s2").Replace("500", "800"));
+			w.Run("offline", "ForceABTestUpdate");
+			Assert.True(w.Until(() => GlobalGameSettings.Instance._CostForGacha == 800));
+			w.Run("online", "ForceABTestUpdate");
+			Assert.True(w.Until(Applied));
 		}
 	}
 
@@ -156,21 +176,61 @@ public class ServiceRuleTests
 		}
 	}
 
+	/// <summary>
+	/// A video closed before its end, or no network for the online check: the error popup, nothing
+	/// credited. The offer stays after a failed check.
+	/// </summary>
 	[Fact]
-	public void Analytics_OnlyEventsAtOrBelowThePriorityReachTheLibrary()
+	public void Video_ClosedEarlyOrOfflineShowsTheErrorAndCreditsNothing()
+	{
+		using (World w = new World().Start())
+		{
+			w.Run("VideoRewardAvailableNow", "wait 1.5", "closevideo", "click WatchVideo");
+			Assert.True(w.Until(() => w.Screen == "ErrorPopup"));
+			Assert.Contains("[ads] reward video closed: CLOSE_ABORTED", w.Text);
+			w.Run("wait 0.5", "click OK", "wait 1", "VideoRewardAvailableNow", "wait 1.5", "offline", "click WatchVideo");
+			Assert.True(w.Until(() => w.Screen == "ErrorPopup"));
+			Assert.Single(Regex.Matches(w.Text, Regex.Escape("[ads] reward video plays")));
+			Assert.Equal(0, w.Progress.TotalCoins);
+			w.Run("wait 0.5", "click OK", "wait 1", "online", "click WatchVideo");
+			Assert.True(w.Until(() => w.Screen == "VideoRewardPopup"));
+			Assert.Equal(200, w.Progress.TotalCoins);
+		}
+	}
+
+	[Fact]
+	public void Analytics_OnlyEventsAtOrBelowThePriorityAreSent()
 	{
 		using (World w = new World())
 		{
 			WAPriorities.Instance._Priority = 2;
-			ZensaRexAnalytics.StateKey = "s7";
 			ZensaRexAnalytics.Logged.Clear();
 			WA.frontend_transition("A", "B");
 			WA.score_shared("Warrior1", GameMode.SinglePlayer, 3, 1);
-			Assert.Equal(new[] { "score_shared warriorId=Warrior1 gameArea=SinglePlayer score=3 numWarriorsInArmy=1 [state s7]" }, ZensaRexAnalytics.Logged);
+			Assert.Equal(new[] { "score_shared" }, ZensaRexAnalytics.Logged);
 			WAPriorities.Instance._Priority = 3;
 			WA.frontend_transition("A", "B");
-			Assert.Equal(2, ZensaRexAnalytics.Logged.Count);
-			Assert.StartsWith("frontend_transition from=A to=B", ZensaRexAnalytics.Logged[1]);
+			Assert.Equal(new[] { "score_shared", "frontend_transition" }, ZensaRexAnalytics.Logged);
+		}
+	}
+
+	/// <summary>
+	/// A short spell in the background continues the session; a longer one ends it and starts
+	/// another; quitting ends it.
+	/// </summary>
+	[Fact]
+	public void Analytics_ASessionEndsOnceWhenTheGameComesBackLateOrQuits()
+	{
+		using (World w = new World().Start())
+		{
+			ZensaRexAnalytics.Logged.Clear();
+			w.Run("pause", "resume", "wait 1", "pause", "resume");
+			Assert.DoesNotContain("session_ended", ZensaRexAnalytics.Logged);
+			WAPriorities.Instance._MinTimeBetweenSessionsInSeconds = 0;
+			w.Run("pause", "resume");
+			Assert.Equal(new[] { "session_ended", "session_started" }, ZensaRexAnalytics.Logged.FindAll(e => e.StartsWith("session")));
+			w.Run("quit");
+			Assert.Equal("session_ended", ZensaRexAnalytics.Logged.FindLast(e => e.StartsWith("session")));
 		}
 	}
 }

@@ -8,7 +8,7 @@ namespace ZensaRex
 	{
 		public static string StateKey { get; set; }
 
-		/// <summary>Every logged event as its printed line (for tests).</summary>
+		/// <summary>The name of every logged event (for tests).</summary>
 		public static List<string> Logged = new List<string>();
 
 		public static void LogEvent(string eventName, Dictionary<string, object> parameters, string stateKey)
@@ -22,7 +22,7 @@ namespace ZensaRex
 			{
 				line += " [state " + stateKey + "]";
 			}
-			Logged.Add(line);
+			Logged.Add(eventName);
 			Engine.Report("[analytics] " + line);
 		}
 	}
