@@ -10,8 +10,8 @@ using Xunit;
 
 /// <summary>
 /// A fresh run of the start: the game's scene built by the player's GameScene on its own data
-/// folder, with its own server stand-in (the engine starts each world at Random seed 0, so runs
-/// repeat). Runs typed commands and keeps everything the run printed.
+/// folder, with its own server stand-in (the engine seeds Random afresh on each start: a test that
+/// needs fixed numbers sets Random.seed). Runs typed commands and keeps everything the run printed.
 /// </summary>
 public sealed class World : IDisposable
 {
