@@ -200,10 +200,6 @@ public class FightRuleTests
 		}
 	}
 
-	/// <summary>
-	/// Round 2 of a run with one minion a round begins at the third fight; a tap during Steady loses
-	/// and ends the run; the next run starts at round 1 again.
-	/// </summary>
 	[Fact]
 	public void Solo_TheRoundShownIsTheFightsAndATapTooSoonEndsTheRun()
 	{

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Text.Json;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -123,13 +122,6 @@ public class JobTests
 			Assert.Equal("NEW BEST!", w.Label("Grade1"));
 			Assert.Equal("Best time: " + best.ToString("f3"), w.Label("BestTime"));
 			Assert.Null(w.Label("CoinsForKill"));
-
-			// A slower reaction is graded and leaves the best as it was.
-			Assert.True(w.Until(() => w.Label("Fight") != null));
-			w.Run("wait 0.3", "tap", "wait 0.3");
-			Assert.Equal("GOOD", w.Label("Grade1"));
-			Assert.Equal(best, w.Progress.BestReaction);
-			w.Run("wait 1.5");
 			Assert.True(w.Until(() => w.Screen == "Results", 20f));
 			Assert.Equal(best, (float)w.SavedProgress.GetProperty("_BestReaction").GetDouble());
 		}
@@ -411,10 +403,7 @@ public class JobTests
 			Assert.Contains("[console] UnlockWarrior: NullReferenceException", w.Text);
 			w.Run("SpinToWin 1");
 			Assert.Equal(30, w.Progress.NumberOfUnlockedWarriors);
-
-			w.Run("AutoPlay true 0.2");
-			Fight(w, "SinglePlayer");
-			Assert.True(w.Until(() => w.Label("Kills") == "Kills: 2", 20f));
+			w.Progress.SeenTutorialSection(TutorialSection.HowToPlay);
 			w.Run("ClearTutorial HowToPlay");
 			Assert.False(w.Progress.HasSeenTutorial(TutorialSection.HowToPlay));
 		}

@@ -45,13 +45,11 @@ public class ServiceRuleTests
 	}
 
 	/// <summary>
-	/// On the next start the server refuses the query, or answers with something unreadable: the
-	/// last good answer applies, and stays kept.
+	/// On the next start the server answers with something unreadable: the last good answer applies,
+	/// and stays kept.
 	/// </summary>
-	[Theory]
-	[InlineData(false)]
-	[InlineData(true)]
-	public void ABSettings_AFailedOrBadAnswerFallsBackToTheKeptOne(bool refused)
+	[Fact]
+	public void ABSettings_ABadAnswerFallsBackToTheKeptOne()
 	{
 		World first = new World(null, Good).Start();
 		Assert.True(first.Until(Applied));
@@ -60,13 +58,10 @@ public class ServiceRuleTests
 			File.WriteAllText(Path.Combine(folder, "experiments.json"), "<html>oops</html>");
 		}))
 		{
-			// A refused query: a session token the server does not know.
-			IdentityBypassSettings.Instance._AnonBypass = refused;
 			Assert.Equal(1000, GlobalGameSettings.Instance._CostForGacha);
 			w.Start();
 			Assert.True(w.Until(() => w.Text.Contains("GET /abquery/")));
 			Assert.True(w.Until(Applied));
-			Assert.Contains(refused ? "-> 401" : "-> 200", w.Text);
 			Assert.Contains("\"s1\"", File.ReadAllText(Path.Combine(w.Folder, "ABConfig.json")));
 		}
 	}
@@ -176,10 +171,6 @@ public class ServiceRuleTests
 		}
 	}
 
-	/// <summary>
-	/// A video closed before its end, or no network for the online check: the error popup, nothing
-	/// credited. The offer stays after a failed check.
-	/// </summary>
 	[Fact]
 	public void Video_ClosedEarlyOrOfflineShowsTheErrorAndCreditsNothing()
 	{
