@@ -10,9 +10,9 @@ using UnityEngine;
 /// <summary>
 /// The game's "Game" level as the engine would load it (built in GameScene.Scene.cs), and the typed
 /// commands a person runs it with: click NAME, tap [2], wait SECONDS, back, pause, resume, offline,
-/// online, closevideo, screen, quit; any other line goes to the debug console. It prints each screen change, each change of a
-/// visible label's text (once the text has held for a frame) and, through the stand-ins, their
-/// one-line reports.
+/// online, closevideo, screen, quit; any other line goes to the debug console. It prints each screen
+/// change, each change of a visible label's text (once the text has held for a frame) and, through
+/// the stand-ins, their one-line reports.
 /// </summary>
 public partial class GameScene : IDisposable
 {

@@ -9,9 +9,9 @@ namespace VoxelBusters.NativePlugins
 	public class GameServices
 	{
 		/// <summary>The best score submitted per leaderboard id.</summary>
-		Dictionary<string, long> Scores = new Dictionary<string, long>();
+		Dictionary<string, long> _scores = new Dictionary<string, long>();
 		/// <summary>The progress (percent) reported per achievement id.</summary>
-		Dictionary<string, double> Progress = new Dictionary<string, double>();
+		Dictionary<string, double> _progress = new Dictionary<string, double>();
 
 		public bool LocalUserAuthenticated { get; private set; }
 
@@ -38,9 +38,9 @@ namespace VoxelBusters.NativePlugins
 			if (LocalUserAuthenticated)
 			{
 				long best;
-				if (!Scores.TryGetValue(leaderboardId, out best) || score > best)
+				if (!_scores.TryGetValue(leaderboardId, out best) || score > best)
 				{
-					Scores[leaderboardId] = score;
+					_scores[leaderboardId] = score;
 				}
 			}
 			Done(onCompletion, LocalUserAuthenticated);
@@ -51,14 +51,14 @@ namespace VoxelBusters.NativePlugins
 		{
 			if (LocalUserAuthenticated)
 			{
-				Progress[achievementId] = percent;
+				_progress[achievementId] = percent;
 			}
 			Done(onCompletion, LocalUserAuthenticated);
 		}
 
 		public void ResetAllAchievements(Action<bool> onCompletion)
 		{
-			Progress.Clear();
+			_progress.Clear();
 			Engine.Report("[services] achievements reset");
 			Done(onCompletion, true);
 		}
@@ -66,7 +66,7 @@ namespace VoxelBusters.NativePlugins
 		public void ShowLeaderboardUI(Action onClose)
 		{
 			string text = "";
-			foreach (KeyValuePair<string, long> entry in Scores)
+			foreach (KeyValuePair<string, long> entry in _scores)
 			{
 				text += " " + entry.Key + "=" + entry.Value;
 			}
@@ -76,7 +76,7 @@ namespace VoxelBusters.NativePlugins
 		public void ShowAchievementsUI(Action onClose)
 		{
 			string text = "";
-			foreach (KeyValuePair<string, double> entry in Progress)
+			foreach (KeyValuePair<string, double> entry in _progress)
 			{
 				text += " " + entry.Key + "=" + entry.Value.ToString(System.Globalization.CultureInfo.InvariantCulture) + "%";
 			}
