@@ -24,12 +24,12 @@ public class Analytics
 		}
 	}
 
-	/// <summary>
-	/// This overload enqueues even when analytics are disabled at runtime; only the dictionary
-	/// overload checks the flag.
-	/// </summary>
 	public static void SendEvent(string eventType, params object[] fields)
 	{
+		if(RuntimeDisableAnayltics)
+		{
+			return;
+		}
 		Queue.Enqueue(eventType, fields);
 	}
 	

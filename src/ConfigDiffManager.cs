@@ -144,10 +144,13 @@ public class ConfigDiffManager : MonoBehaviour
     {
         Debug.Log("Success::Received ConfigDiff data:: " + zTweakJSON);
 
-        // Only an answer that parses replaces the kept copy.
+        // Only an answer that parses replaces the kept copy; otherwise the fallback runs the
+        // callback.
         if (ParseConfig(zTweakJSON, false))
+        {
             SaveConfig(zTweakJSON);
-        HandleCallback();
+            HandleCallback();
+        }
     }
 
     /// <summary>
@@ -168,8 +171,9 @@ public class ConfigDiffManager : MonoBehaviour
         String json = LoadConfig(Application.persistentDataPath + "/" + USER_CONFIG_FILENAME);
         if (json != null)
         {
-            ParseConfig(json, true);
-            HandleCallback();
+            // A kept copy that doesn't parse has already run the callback.
+            if (ParseConfig(json, true))
+                HandleCallback();
         }
     }
 
@@ -203,13 +207,14 @@ public class ConfigDiffManager : MonoBehaviour
         if(outDict.ContainsKey("stateKey"))
         {
             string newStateKey = (string)outDict["stateKey"];
-            // Only a changed state key marks the config as new, which lets Update apply it.
             if (newStateKey != ZensaRexAnalytics.StateKey)
             {
-                _newConfig = true;
                 ZensaRexAnalytics.StateKey = newStateKey;
             }
         }
+        // Every parsed config is new, so Update also applies experiments that have started since
+        // the last one.
+        _newConfig = true;
 
         // Check experiments
         if (outDict.ContainsKey("experiments"))
@@ -230,10 +235,8 @@ public class ConfigDiffManager : MonoBehaviour
                         DateTime? startTime = null;
 						// A missing start means already started; a missing end means it never
 						// finishes.
-						if (experimentDict["startTime"] != null)
+						if (experimentDict.ContainsKey("startTime") && experimentDict["startTime"] != null)
 						{
-							// These keys are read directly, so an experiment missing startTime or
-							// endTime throws.
 							startTime = DateTime.Parse(experimentDict["startTime"] as string);
 						}
 						if (startTime.HasValue)
@@ -249,7 +252,7 @@ public class ConfigDiffManager : MonoBehaviour
 						}
 
                         DateTime? endTime = null;
-						if (experimentDict["endTime"] != null)
+						if (experimentDict.ContainsKey("endTime") && experimentDict["endTime"] != null)
 						{
 							endTime = DateTime.Parse(experimentDict["endTime"] as string);
 						}
@@ -285,11 +288,12 @@ public class ConfigDiffManager : MonoBehaviour
 
     private void SaveConfig(string jsonString)
     {
-        TextWriter tw = new StreamWriter(Application.persistentDataPath + "/" + USER_CONFIG_FILENAME);
         try
         {
-            tw.Write(jsonString);
-            tw.Close();
+            using (TextWriter tw = new StreamWriter(Application.persistentDataPath + "/" + USER_CONFIG_FILENAME))
+            {
+                tw.Write(jsonString);
+            }
         }
         catch (Exception ex)
         {
@@ -306,11 +310,14 @@ public class ConfigDiffManager : MonoBehaviour
             try
             {
                 json = tr.ReadToEnd();
-                tr.Close();
             }
             catch (Exception e)
             {
                 Debug.Log("Failed to load config:" + filepath + " : " + e);
+            }
+            finally
+            {
+                tr.Close();
             }
         }
         return json;

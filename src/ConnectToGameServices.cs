@@ -147,6 +147,8 @@ public class ConnectToGameServices : MonoBehaviour
 
     void ConnectionResult()
     {
+        // The request is over, whatever its result, so Update reconciles the view again.
+        isConnecting = false;
         if (LazilyCreatedSceneSingleton<PlatformServiceConnection>.Instance.isConnected)
         {
             ShowConnected();

@@ -162,6 +162,11 @@ public class FyberManager : SceneSingleton<FyberManager>
 			// popup, and no coins are requested here.
 			SomethingWentWrong(ServiceReturnError.Other);
 		}
+		else
+		{
+			// A finished video earns its coins, asked for here (retried in the coin callbacks).
+			_sponsorPayPlugin.RequestNewCoins();
+		}
 	}
 	#endregion
 	

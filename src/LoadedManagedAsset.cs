@@ -45,6 +45,8 @@ public class LoadedManagedAsset
 			throw new InvalidOperationException(string.Format("Asset managed by AssetRef '{0}' doesn't match the original asset", assetRef.Name));
 
 		_assetRefs.Add(assetRef);
+		// A ref wants the asset again, so a load flagged to abort hands it out after all.
+		_abortLoading = false;
 
 		switch (State)
 		{

@@ -21,7 +21,9 @@ public class PrefabSingleton<T> : MonoBehaviour where T : MonoBehaviour {
 					}
 				}
 				
-				(_instance as PrefabSingleton<T>).OnInitialised();
+				if(_instance != null) {
+					(_instance as PrefabSingleton<T>).OnInitialised();
+				}
 			}
 
 			return _instance;

@@ -343,9 +343,10 @@ public sealed class SaveGame : ISaveable
     string tempFilename = zFilename + ".tmp";
 
     // Save new file
-    TextWriter tw = new StreamWriter( tempFilename );
-    tw.WriteLine( scrambledString );
-    tw.Close();
+    using( TextWriter tw = new StreamWriter( tempFilename ) )
+    {
+      tw.WriteLine( scrambledString );
+    }
 
     File.Copy( tempFilename, zFilename, true );
 

@@ -1,9 +1,8 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// Each method sends one analytics event only if WAPriorities allows its name; the name passed to
-/// ShouldSend must match an entry in WAPriorities._Priorities, or the dictionary lookup throws
-/// KeyNotFoundException.
+/// Each method sends one analytics event only if WAPriorities allows its name; a name with no entry
+/// in WAPriorities._Priorities is not sent.
 /// </summary>
 public class WA
 { 

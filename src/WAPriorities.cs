@@ -28,7 +28,8 @@ public class WAPriorities : SingletonAsset<WAPriorities>
 
 	public bool ShouldSend(string eventName)
 	{
-		// An event name not in the table throws instead of returning false.
-		return PrioritiesLookup[eventName] <= _Priority;
+		// An event name not in the table is not sent.
+		int priority;
+		return PrioritiesLookup.TryGetValue(eventName, out priority) && priority <= _Priority;
 	}
 }

@@ -114,8 +114,7 @@ public class ObscuredConverter : JsonFx.Json.JsonConverter
 		}
 		else if (type == typeof(CodeStage.AntiCheat.ObscuredTypes.ObscuredFloat))
 		{
-			// The float is read with CastInt, so any fractional part is lost on load.
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredFloat value = (CodeStage.AntiCheat.ObscuredTypes.ObscuredFloat)CastInt( values[ "value" ] );
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredFloat value = (CodeStage.AntiCheat.ObscuredTypes.ObscuredFloat)CastFloat( values[ "value" ] );
 			return value;
 		}
 		else if (type == typeof(CodeStage.AntiCheat.ObscuredTypes.ObscuredString))

@@ -525,6 +525,16 @@ public class JobTests
 			Assert.Equal(LoadedManagedAsset.LoadingState.NotLoaded, a.State);
 			Assert.Null(a.Object);
 			Assert.Throws<InvalidOperationException>(() => a.AddAssetRef(now));
+
+			// A ref added again while a load is flagged to abort gets the asset.
+			Ref d1 = new Ref("WarriorDefinitions/Warrior5", LoadMethod.Asynchronous);
+			Ref d2 = new Ref("WarriorDefinitions/Warrior5", LoadMethod.Asynchronous);
+			LoadedManagedAsset d = new LoadedManagedAsset(d1);
+			Assert.True(w.Until(() => d.State == LoadedManagedAsset.LoadingState.Loading, 1f));
+			d.RemoveAssetRef(d1);
+			d.AddAssetRef(d2);
+			Assert.True(w.Until(() => d.State == LoadedManagedAsset.LoadingState.Loaded, 1f));
+			Assert.Equal("Warrior5", d2.Got.name);
 		}
 	}
 }

@@ -14,7 +14,7 @@ using ZensaRex;
 public class ServiceRuleTests
 {
 	internal const string Good = @"{""stateKey"":""s1"",""experiments"":[
-		{""experimentUUID"":""a"",""stateID"":""on"",""startTime"":null,""endTime"":null,
+		{""experimentUUID"":""a"",""stateID"":""on"",
 			""gameData"":{""GlobalGameSettings"":{""_CostForGacha"":500,""_ThanksForPlayingCoins"":15,""_NotificationSettings"":{""_EarliestHour"":9}}}},
 		{""experimentUUID"":""b"",""stateID"":""on"",""startTime"":""2000-01-01T00:00:00Z"",""endTime"":""2999-01-01T00:00:00Z"",
 			""gameData"":{""GlobalGameSettings"":{""_ThanksForPlayingCoins"":20,""_NotificationSettings"":{""_LatestHour"":20}}}},
@@ -80,6 +80,26 @@ public class ServiceRuleTests
 			w.Run("offline", "ForceABTestUpdate");
 			Assert.True(w.Until(() => GlobalGameSettings.Instance._CostForGacha == 800));
 			w.Run("online", "ForceABTestUpdate");
+			Assert.True(w.Until(Applied));
+		}
+	}
+
+	/// <summary>
+	/// The same answer downloaded again once its experiment has started applies it.
+	/// </summary>
+	[Fact]
+	public void ABSettings_AnExperimentThatStartsLaterAppliesOnALaterDownload()
+	{
+		DateTime start = DateTime.UtcNow.AddSeconds(2);
+		string later = @"{""stateKey"":""s1"",""experiments"":[{""experimentUUID"":""a"",""stateID"":""on"",""startTime"":"""
+			+ start.ToString("yyyy-MM-ddTHH:mm:ss.fff") + @""",""gameData"":{""GlobalGameSettings"":{""_CostForGacha"":500}}}]}";
+		using (World w = new World(null, later).Start())
+		{
+			Assert.True(w.Until(() => ZensaRexAnalytics.StateKey == "s1"));
+			w.Run("wait 0.5");
+			Assert.False(Applied());
+			System.Threading.Thread.Sleep(Math.Max(0, (int)(start - DateTime.UtcNow).TotalMilliseconds) + 100);
+			w.Run("ForceABTestUpdate");
 			Assert.True(w.Until(Applied));
 		}
 	}
@@ -202,6 +222,7 @@ public class ServiceRuleTests
 			WAPriorities.Instance._Priority = 3;
 			WA.frontend_transition("A", "B");
 			Assert.Equal(new[] { "score_shared", "frontend_transition" }, ZensaRexAnalytics.Logged);
+			Assert.False(WAPriorities.Instance.ShouldSend("no_such_event"));
 		}
 	}
 

@@ -64,8 +64,7 @@ namespace SponsorPay
 		}
 
 		/// <summary>
-		/// Plays the video at once; after a finished video the plugin asks for the coins itself, as the
-		/// device plugin does once an engagement closes.
+		/// Plays the video at once; a finished video counts towards the next coin request.
 		/// </summary>
 		public void StartBrandEngage()
 		{
@@ -74,14 +73,13 @@ namespace SponsorPay
 			CloseVideoEarly = false;
 			string result = closed ? "CLOSE_ABORTED" : "CLOSE_FINISHED";
 			Engine.Report("[ads] reward video closed: " + result);
-			if (OnBrandEngageResultReceived != null)
-			{
-				OnBrandEngageResultReceived(result);
-			}
 			if (!closed)
 			{
 				_videosFinished++;
-				RequestNewCoins();
+			}
+			if (OnBrandEngageResultReceived != null)
+			{
+				OnBrandEngageResultReceived(result);
 			}
 		}
 	}
