@@ -44,7 +44,7 @@ public class CountUpGoldHelper : MonoBehaviour
 		{
 		case Type.GOLD_WON:
 			_quantityShown = 0;
-			_endingQuantity = SelfInstantiatingSingleton<PlayerProgress>.Instance.TotalCoins - LazilyCreatedSceneSingleton<RuntimeStats>.Instance._CoinsWon;
+			_endingQuantity = LazilyCreatedSceneSingleton<RuntimeStats>.Instance._CoinsWon;
 			break;
 		case Type.TOTAL_GOLD:
 			_quantityShown = SelfInstantiatingSingleton<PlayerProgress>.Instance.TotalCoins - LazilyCreatedSceneSingleton<RuntimeStats>.Instance._CoinsWon;
@@ -53,8 +53,8 @@ public class CountUpGoldHelper : MonoBehaviour
 		}
 
 		// Rate covering the gap in the given time, e.g. 0 to 120 over 2 seconds gives 60 coins per
-		// second.
-		_coinsPerSecond = (_endingQuantity - _quantityShown) / duration;
+		// second; with no time at all the count ends on the next frame.
+		_coinsPerSecond = duration > 0.0f ? (_endingQuantity - _quantityShown) / duration : float.PositiveInfinity;
 		_isCounting = true;
 		Label.text = ((int)_quantityShown).ToString();
 	}
@@ -75,12 +75,11 @@ public class CountUpGoldHelper : MonoBehaviour
 			}
 		}
 
-		// Reset the earlier stat
-		if (_endingQuantity != SelfInstantiatingSingleton<PlayerProgress>.Instance.TotalCoins)
+		// Reset the earlier stat when the total it counts to changes
+		if (_StatToCountup == Type.TOTAL_GOLD && _endingQuantity != SelfInstantiatingSingleton<PlayerProgress>.Instance.TotalCoins)
 		{
 			_endingQuantity = SelfInstantiatingSingleton<PlayerProgress>.Instance.TotalCoins;
-			// With zero duration the rate divides by zero and becomes infinite, so the next frame
-			// finishes at once.
+			// With zero duration the next frame finishes at once.
 			StartTransition(0.0f);
 		}
 	}

@@ -167,8 +167,8 @@ public class ChangeDynamicMixerPreset : EventReceiver
                     timer = 1.0f / frequency;
                 }
 
-                // Fraction of the leg remaining: 1 at the leg start, falling to 0 at its end.
-                float lerp = timer / (1.0f / frequency);
+                // Fraction of the leg done: 0 at the leg start, rising to 1 at its end.
+                float lerp = 1.0f - timer / (1.0f / frequency);
                 Vector3 cameraPosition = Vector3.Lerp(startPosition, endPosition, lerp);
                 Vector3 cameraRotation = Vector3.Lerp(startRotation, endRotation, lerp);
 
@@ -600,9 +600,11 @@ public class ChangeDynamicMixerPreset : EventReceiver
 
         public override void Trigger()
         {
-            // Retriggering mid-shake captures the currently offset position as the new rest
-            // position.
-            _startPosition = TargetObject.localPosition;
+            // Retriggering mid-shake keeps the rest position captured when the shake began.
+            if (!shakeActive)
+            {
+                _startPosition = TargetObject.localPosition;
+            }
             fallOffTimer = duration;
             shakeActive = true;
         }

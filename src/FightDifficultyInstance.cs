@@ -168,8 +168,8 @@ public class FightDifficultyInstance
 			ourInputState._InputState = InputState.Pressed;
 			if (_state == State.Steady)
 			{
-				// this was too soon, set ready time to fight time to get bypass and speed up state (ready is when display to player that can go)
-				_readyTime = Mathf.Min(_readyTime, _timer + 2f);
+				// this was too soon, cut the steady time so fight comes within 2 s to speed up state
+				_steadyTime = Mathf.Min(_steadyTime, _timer + 2f);
 				return InputResult.TooSoon;
 			}
 			else if (_state == State.Fight)

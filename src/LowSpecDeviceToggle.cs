@@ -12,9 +12,6 @@ public class LowSpecDeviceToggle : MonoBehaviour
 		{
 			gameObject.SetActive(false);
 		}
-		
-		// This line runs unconditionally, so the object is turned off on every device.
-		gameObject.SetActive (false);
 	}
 	
 	void Update(){

@@ -111,7 +111,7 @@ public class ParentConstaint : MonoBehaviour
 	
 			//Project pos between cameras
 			if(_ProjectBetweenCameras) {
-				Plane plane = new Plane(_TargetCamera.transform.position,_TargetCamera.transform.position + _TargetCamera.transform.forward * _TargetCamera.nearClipPlane);
+				Plane plane = new Plane(_TargetCamera.transform.forward,_TargetCamera.transform.position + _TargetCamera.transform.forward * _TargetCamera.nearClipPlane);
 				
 				
 				// The point's viewport position in the source camera becomes a ray from the target
@@ -130,14 +130,14 @@ public class ParentConstaint : MonoBehaviour
 
 			Quaternion t = _cachedTargetTransforms[0].rotation;
 			for(int i = 1; i < _cachedTargetTransforms.Length; i++) {
-				t = Quaternion.Lerp(t,_cachedTargetTransforms[i].rotation,0.5f);
+				t = Quaternion.Lerp(t,_cachedTargetTransforms[i].rotation,1.0f / (i + 1));
 			}
 			
 			if(!_RotationX || !_RotationY || !_RotationZ) {
 				Vector3 euler = t.eulerAngles;
-				euler.x = _RotationX ? euler.x : _prePosition.x;
-				euler.y = _RotationY ? euler.y : _prePosition.y;
-				euler.z = _RotationZ ? euler.z : _prePosition.z;
+				euler.x = _RotationX ? euler.x : _cachedTransform.eulerAngles.x;
+				euler.y = _RotationY ? euler.y : _cachedTransform.eulerAngles.y;
+				euler.z = _RotationZ ? euler.z : _cachedTransform.eulerAngles.z;
 				
 				_cachedTransform.eulerAngles = euler;
 			} else {

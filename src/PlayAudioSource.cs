@@ -67,9 +67,8 @@ public class PlayAudioSource : EventReceiver
 			// 3 s paused and 1 s elapsed, playback starts at 4 s.
 			pauseTimeSec += timelineEffect.GetParentTimeline.currentTime - timelineEffect.start;
 			
-			// Uses the clip field even when it is null, and nothing plays if the offset is past
-			// the end of the clip.
-			if(pauseTimeSec < clip.length)
+			// Nothing plays if the offset is past the end of the clip.
+			if(pauseTimeSec < audioSource.clip.length)
 			{
 				audioSource.Play();
 				// Time is set after Play so the seek applies to the clip that is now playing.

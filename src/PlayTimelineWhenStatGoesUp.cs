@@ -9,7 +9,8 @@ public class PlayTimelineWhenStatGoesUp : MonoBehaviour
 	public SetLabelToStat.Stat _Stat;
 	public Timeline _Timeline;
 
-	private int _lastValue = 0;
+	// The first frame takes the stat's value as it stands, so it never counts as going up.
+	private int _lastValue = int.MaxValue;
 
 
     void Update()

@@ -38,14 +38,13 @@ public class ScorePips : MonoBehaviour
 	
 	private void Update()
 	{
-		// This guard reads player 1's score even for player 2's row, and stops all updates once
-		// that score exceeds the last pip index.
-		if (LazilyCreatedSceneSingleton<RuntimeStats>.Instance._Player1Score > _pips.Length - 1)
+		// Converts a score to a zero-based pip index, so a score of 0 gives -1, meaning no pip.
+		int scoreToTrigger = _Player == 0 ? LazilyCreatedSceneSingleton<RuntimeStats>.Instance._Player1Score - 1 : LazilyCreatedSceneSingleton<RuntimeStats>.Instance._Player2Score - 1;
+		// This row stops updating once its player's pip index is past the last pip.
+		if (scoreToTrigger > _pips.Length - 1)
         {
             return;
         }
-		// Converts a score to a zero-based pip index, so a score of 0 gives -1, meaning no pip.
-		int scoreToTrigger = _Player == 0 ? LazilyCreatedSceneSingleton<RuntimeStats>.Instance._Player1Score - 1 : LazilyCreatedSceneSingleton<RuntimeStats>.Instance._Player2Score - 1;
 
 		// Check if ready to play next win anim
 		if (scoreToTrigger > _lastScore)

@@ -155,9 +155,9 @@ public class UICameraShake : EventReceiver
     Vector3 GetCurrentAmplitude()
     {
 
-        // Zero at the start of the shake and 1 at the end; with the default linear curve the
-        // amplitude grows over the duration.
-        float ptc = (duration - fallOffTimer) / duration;
+        // 1 at the start of the shake and zero at the end; with the default linear curve the
+        // amplitude decays over the duration.
+        float ptc = fallOffTimer / duration;
         return falloff.Evaluate(ptc) * amplitude;
     }
 }

@@ -163,6 +163,15 @@ public class VoiceManager : SceneSingleton<VoiceManager>
 		{
 			if (_usedAudioSources[i].IsPlaying() == false)
 			{
+				// A finished line's event no longer points at this component, so StopVox can't
+				// stop the next line it plays.
+				foreach (string eventName in new List<string>(_usedAudioSourcesLookup.Keys))
+				{
+					if (_usedAudioSourcesLookup[eventName] == _usedAudioSources[i])
+					{
+						_usedAudioSourcesLookup.Remove(eventName);
+					}
+				}
 				_unusedAudioSources.Add(_usedAudioSources[i]);
 				_usedAudioSources.RemoveAt(i);
 			}
@@ -170,7 +179,7 @@ public class VoiceManager : SceneSingleton<VoiceManager>
 	}
 
 	/// <summary>
-	/// Does nothing for events never played; the lookup entry is kept after playback ends.
+	/// Does nothing for events never played or whose line has finished.
 	/// </summary>
 	public void StopVox(string eventName)
 	{

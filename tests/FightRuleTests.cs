@@ -65,7 +65,7 @@ public class FightRuleTests
 	[Fact]
 	public void TwoPlayers_AnEarlyJumperCannotWinAndTheOtherStillCan()
 	{
-		TwoPlayerFightDifficultyInstance fight = new TwoPlayerFightDifficultyInstance(0.5f, 1f, 1);
+		TwoPlayerFightDifficultyInstance fight = new TwoPlayerFightDifficultyInstance(0.5f, 5f, 1);
 		Begin(fight);
 		Assert.Equal(Result.TooSoonButOK, fight.Input(PlayerId.Player1));
 		Assert.True(fight.CanInput(PlayerId.Player1));
@@ -74,7 +74,10 @@ public class FightRuleTests
 		Assert.False(fight.CanInput(PlayerId.Player2));
 		// Once the other has jumped, a press during Steady is forgiven.
 		Assert.Equal(Result.TooSoonButOK, fight.Input(PlayerId.Player1));
-		fight.Update(1f);
+		// The jump cut Steady to 2 s more.
+		fight.Update(1.95f);
+		Assert.Equal(State.Steady, fight.ActiveState);
+		fight.Update(0.1f);
 		Assert.Equal(State.Fight, fight.ActiveState);
 		Assert.Equal(Result.AlreadyPressed, fight.Input(PlayerId.Player2));
 		Assert.Equal(Result.Player1_Won, fight.Input(PlayerId.Player1));

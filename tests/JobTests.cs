@@ -96,10 +96,11 @@ public class JobTests
 			{
 				w.TapOn("Fight", winners[i]).Run("wait 0.2");
 				Assert.NotNull(w.Label("Player" + winners[i] + "Wins"));
+				// The winner's pip lights, the deciding one too.
+				Assert.True(w.Until(() => w.Scene.VisibleLabels().FindAll(l => l.Key == "P1Pip" || l.Key == "P2Pip").Count == i + 1));
 				if (i < winners.Length - 1)
 				{
 					Assert.True(w.Until(() => w.Label("Ready") != null));
-					Assert.Equal(i + 1, w.Scene.VisibleLabels().FindAll(l => l.Key == "P1Pip" || l.Key == "P2Pip").Count);
 				}
 			}
 			Assert.True(w.Until(() => w.Screen == "TwoPlayerResults"));
