@@ -207,10 +207,7 @@ public class ConfigDiffManager : MonoBehaviour
         if(outDict.ContainsKey("stateKey"))
         {
             string newStateKey = (string)outDict["stateKey"];
-            if (newStateKey != ZensaRexAnalytics.StateKey)
-            {
-                ZensaRexAnalytics.StateKey = newStateKey;
-            }
+            ZensaRexAnalytics.StateKey = newStateKey;
         }
         // Every parsed config is new, so Update also applies experiments that have started since
         // the last one.
