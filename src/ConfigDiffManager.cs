@@ -206,8 +206,7 @@ public class ConfigDiffManager : MonoBehaviour
         // Check State Key
         if(outDict.ContainsKey("stateKey"))
         {
-            string newStateKey = (string)outDict["stateKey"];
-            ZensaRexAnalytics.StateKey = newStateKey;
+            ZensaRexAnalytics.StateKey = (string)outDict["stateKey"];
         }
         // Every parsed config is new, so Update also applies experiments that have started since
         // the last one.

@@ -46,9 +46,7 @@ public class DarkMirror
 		swStreamWriter.Close();
 
 		///Return encrypted image bytes
-		var returnImage = msMemoryStreamForEncryption.ToArray();
-	   
-		return returnImage;
+		return msMemoryStreamForEncryption.ToArray();
 	}
 
 
