@@ -48,7 +48,7 @@ public class PlayerProgress : SelfInstantiatingSingleton<PlayerProgress>, ISavea
 
     public int TotalCoins
     {
-        get { return (int)_data._TotalCoins; }
+        get { return _data._TotalCoins; }
     }
 
     /// <summary>
@@ -91,19 +91,19 @@ public class PlayerProgress : SelfInstantiatingSingleton<PlayerProgress>, ISavea
 
     public int LifeTimeKills
     {
-        get { return (int) _data._LifeTimeKills; }
+        get { return _data._LifeTimeKills; }
         set { _data._LifeTimeKills = value; }
     }
 
     public int BestScore
     {
-        get { return (int)_data._BestScore; }
+        get { return _data._BestScore; }
         set { _data._BestScore = value; }
     }
 
     public float BestReaction
     {
-        get { return (float)_data._BestReaction; }
+        get { return _data._BestReaction; }
         set { _data._BestReaction = value; }
     }
 
