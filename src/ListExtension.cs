@@ -28,20 +28,20 @@ public static class ListExtension
     }
 
     /// <summary>
-    /// Appends num default values; zero or a negative num adds nothing.
+    /// Appends count default values; zero or a negative count adds nothing.
     /// </summary>
-    public static void Fill<T>(this List<T> empty, int num)
+    public static void Fill<T>(this List<T> empty, int count)
     {
-        for(int i = 0; i < num; i++)
+        for(int i = 0; i < count; i++)
             empty.Add(default(T));
     }
 
     /// <summary>
-    /// Repeats the first element num times; an empty list throws once num is above zero.
+    /// Repeats the first element count times; an empty list throws once count is above zero.
     /// </summary>
-    public static List<T> Duplicate<T>(this List<T> singleton, int num)
+    public static List<T> Duplicate<T>(this List<T> singleton, int count)
     {
-        return Enumerable.Range(0, num).Select(i => singleton.First<T>()).ToList<T>();
+        return Enumerable.Range(0, count).Select(i => singleton.First<T>()).ToList<T>();
     }
 
     public static IEnumerable<T> Append<T>(this IEnumerable<T> list, IEnumerable<T> other)
@@ -58,13 +58,13 @@ public static class ListExtension
     {
         // The integer Range excludes its upper bound, so the index is always inside a non-empty
         // list.
-        int getIndex = UnityEngine.Random.Range(0, list.Count);
+        int index = UnityEngine.Random.Range(0, list.Count);
         
-        var rtn = list[getIndex];
+        var picked = list[index];
         
-        list.RemoveAt(getIndex);
+        list.RemoveAt(index);
                         
-        return rtn;
+        return picked;
     }
     
     public static IEnumerable<TSource> TakeFromMiddle<TSource>(this List<TSource> list, int count)
