@@ -305,8 +305,7 @@ public sealed class SaveGame : ISaveable
       settings.PrettyPrint = false;
       settings.AddTypeConverter(new VectorConverter());
       settings.AddTypeConverter(new ObscuredConverter());
-      JsonWriter ret = new JsonWriter(outputString, settings);
-      return ret;
+      return new JsonWriter(outputString, settings);
   }
 
 

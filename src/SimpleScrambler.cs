@@ -41,9 +41,7 @@ public class SimpleScrambler
             code = newByteByte % _modulusValue;
         }
 
-        string output = Convert.ToBase64String(outputBytes);
-
-        return output;
+        return Convert.ToBase64String(outputBytes);
     }
 
     public string Unscramble(string input)
@@ -74,9 +72,7 @@ public class SimpleScrambler
             code = ba % _modulusValue;
         }
 
-        string output = System.Text.Encoding.UTF8.GetString(outputBytes);
-
-        return output;
+        return System.Text.Encoding.UTF8.GetString(outputBytes);
     }
 
 }

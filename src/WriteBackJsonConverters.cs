@@ -109,18 +109,15 @@ public class ObscuredConverter : JsonFx.Json.JsonConverter
 		if (type == typeof(CodeStage.AntiCheat.ObscuredTypes.ObscuredInt))
 		{
 			// This casts the value to ObscuredInt and stores it re-encrypted.
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredInt value = (CodeStage.AntiCheat.ObscuredTypes.ObscuredInt)CastInt( values[ "value" ] );
-			return value;
+			return (CodeStage.AntiCheat.ObscuredTypes.ObscuredInt)CastInt( values[ "value" ] );
 		}
 		else if (type == typeof(CodeStage.AntiCheat.ObscuredTypes.ObscuredFloat))
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredFloat value = (CodeStage.AntiCheat.ObscuredTypes.ObscuredFloat)CastFloat( values[ "value" ] );
-			return value;
+			return (CodeStage.AntiCheat.ObscuredTypes.ObscuredFloat)CastFloat( values[ "value" ] );
 		}
 		else if (type == typeof(CodeStage.AntiCheat.ObscuredTypes.ObscuredString))
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredString value = (CodeStage.AntiCheat.ObscuredTypes.ObscuredString)(string)values[ "value" ];
-			return value;
+			return (CodeStage.AntiCheat.ObscuredTypes.ObscuredString)(string)values[ "value" ];
 		}
 		else
 		{
