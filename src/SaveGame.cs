@@ -318,14 +318,14 @@ public sealed class SaveGame : ISaveable
     DebugLog(string.Format("SaveAllGameData(filename = {0}, force = {1}",zFilename,forceSave));
 
     System.Text.StringBuilder rawOutputString = new System.Text.StringBuilder();
-    JsonWriter versionWriter = CreateJsonWriter(rawOutputString);
+    JsonWriter jsonWriter = CreateJsonWriter(rawOutputString);
 
     foreach( var saveable in _registeredSystems.Values )
     {
       saveable.SaveGameData( _userData );
     }
 
-    versionWriter.Write(_userData );
+    jsonWriter.Write(_userData );
 
     string backupName = zFilename + DEBUG_BACKUPEXT;
     // The previous file becomes the backup before it is overwritten, so one older good copy stays

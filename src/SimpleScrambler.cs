@@ -26,8 +26,8 @@ public class SimpleScrambler
         
         for(int i = 0; i < inputBytes.Length; i++)
         {
-            byte ba = inputBytes[i];
-            int newByte = ba + code;
+            byte inputByte = inputBytes[i];
+            int newByte = inputByte + code;
 
             // Wraps by 255, not 256, so results stay in 0..255; Unscramble adds the same 255 back.
             if(newByte > 255)
@@ -35,10 +35,10 @@ public class SimpleScrambler
                 newByte -= 255;
             }
 
-            byte newByteByte = (byte)(newByte);
+            byte outputByte = (byte)(newByte);
 
-            outputBytes[i] = newByteByte;
-            code = newByteByte % _modulusValue;
+            outputBytes[i] = outputByte;
+            code = outputByte % _modulusValue;
         }
 
         return Convert.ToBase64String(outputBytes);
@@ -54,22 +54,22 @@ public class SimpleScrambler
         
         for(int i = 0; i < inputBytes.Length; i++)
         {
-            byte ba = inputBytes[i];
+            byte inputByte = inputBytes[i];
 
-            int newByte = ba - code;
+            int newByte = inputByte - code;
 
             if(newByte < 0)
             {
                 newByte += 255;
             }
 
-            byte newByteByte = (byte)(newByte);
+            byte outputByte = (byte)(newByte);
 
-            outputBytes[i] = newByteByte;
+            outputBytes[i] = outputByte;
 
             // The key comes from the scrambled input byte, matching Scramble, which keys on its
             // output byte.
-            code = ba % _modulusValue;
+            code = inputByte % _modulusValue;
         }
 
         return System.Text.Encoding.UTF8.GetString(outputBytes);

@@ -40,8 +40,8 @@ public class WarriorsAdjust : MonoBehaviour {
             AndroidJavaObject currentActivityObject = unityPlayerClass.GetStatic<AndroidJavaObject>("currentActivity");    // Get the reference for the main activity
             AndroidJavaObject context = currentActivityObject.Call<AndroidJavaObject>("getApplicationContext");    // From the activity reference get the application context
 
-            AndroidJavaClass playerClass = new AndroidJavaClass("com.google.android.gms.ads.identifier.AdvertisingIdClient");
-            AndroidJavaObject infoObject = playerClass.CallStatic<AndroidJavaObject>("getAdvertisingIdInfo", context);
+            AndroidJavaClass advertisingIdClientClass = new AndroidJavaClass("com.google.android.gms.ads.identifier.AdvertisingIdClient");
+            AndroidJavaObject infoObject = advertisingIdClientClass.CallStatic<AndroidJavaObject>("getAdvertisingIdInfo", context);
 
             _IDFA = infoObject.Call<string>("getId");
         }
