@@ -56,13 +56,13 @@ public class AvailableWarriors : SingletonAsset<AvailableWarriors>
 
 		for (int i = 0; i < _Warriors.Length; i++)
 		{
-			(_Warriors[i] as WarriorSetup).Visuals = null;
+			_Warriors[i].Visuals = null;
 			_warriorSetupLookup[_Warriors[i].Visuals.name] = _Warriors[i];
 		}
 
 		for (int i = 0; i < _Minions.Length; i++)
 		{
-			(_Minions[i] as WarriorSetup).Visuals = null;
+			_Minions[i].Visuals = null;
 		}
 	}
 	
@@ -77,7 +77,7 @@ public class AvailableWarriors : SingletonAsset<AvailableWarriors>
 			var list = new List<string>();
 			for (int i = 0; i < _Warriors.Length; i++)
 			{
-				list.Add((_Warriors[i] as WarriorSetup).Visuals._Name);
+				list.Add(_Warriors[i].Visuals._Name);
 			}
 
 			return list;
@@ -91,9 +91,9 @@ public class AvailableWarriors : SingletonAsset<AvailableWarriors>
 	{
 		for (int i = 0; i < _Warriors.Length; i++)
 		{
-			if ((_Warriors[i] as WarriorSetup).Visuals._Name == warriorName)
+			if (_Warriors[i].Visuals._Name == warriorName)
 			{
-				return (_Warriors[i] as WarriorSetup).Visuals;
+				return _Warriors[i].Visuals;
 			}
 		}
 
@@ -107,7 +107,7 @@ public class AvailableWarriors : SingletonAsset<AvailableWarriors>
 			var list = new List<WarriorVisuals>();
 			for (int i = 0; i < _Warriors.Length; i++)
 			{
-				list.Add((_Warriors[i] as WarriorSetup).Visuals);
+				list.Add(_Warriors[i].Visuals);
 			}
 
 			return list;
@@ -123,7 +123,7 @@ public class AvailableWarriors : SingletonAsset<AvailableWarriors>
 			{
 				if (_Warriors[i]._KeyLineUp == true)
 				{
-					list.Add((_Warriors[i] as WarriorSetup).Visuals);
+					list.Add(_Warriors[i].Visuals);
 				}
 			}
 			

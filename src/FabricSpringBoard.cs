@@ -32,7 +32,7 @@ public class FabricSpringBoard : MonoBehaviour
 
         if (fm)
         {
-            Debug.Log(fm as object);
+            Debug.Log(fm);
             // Need to delete the freakin thing
             NGUITools.Destroy(fm.gameObject);
             // Clears the EventManager singleton so the destroyed setup's instance is not reused.

@@ -152,7 +152,7 @@ public class MinionWarriorRoundData : RoundData
 		int iterationType = (_RampType == RampType.PerRound ? _currentRound : _totalKills);
 		// The progress fraction is clamped to 0..1. Example: with PerRound and
 		// _NumberOfRoundToSlope set to 10, round 5 evaluates the curve at 0.5.
-		float difficulty = _DifficultySlope.Evaluate(Mathf.Clamp01((float)iterationType / (float)_NumberOfRoundToSlope));
+		float difficulty = _DifficultySlope.Evaluate(Mathf.Clamp01((float)iterationType / _NumberOfRoundToSlope));
 
 		if(!SelfInstantiatingSingleton<PlayerProgress>.Instance.HasSeenTutorial(TutorialSection.HowToPlay))
 		{
@@ -164,7 +164,7 @@ public class MinionWarriorRoundData : RoundData
 		{
 			
 			// The speed curve is evaluated at the fraction of minions already fought this round.
-			float speedModifier = _MinionSpeedUpCurve.Evaluate(Mathf.Clamp01((float)_fightWithinRound / (float)_numberOfMinionsInThisRound));
+			float speedModifier = _MinionSpeedUpCurve.Evaluate(Mathf.Clamp01((float)_fightWithinRound / _numberOfMinionsInThisRound));
 
 			fightData._Warrior = SingletonAsset<AvailableWarriors>.Instance._Minions[_minionVisualIndex].Visuals;
 			fightData._FightDifficulty = _MinionSettings.GetFight(_totalKills + 1, difficulty, speedModifier);
