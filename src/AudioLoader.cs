@@ -26,8 +26,7 @@ public class AudioLoader : MonoBehaviour
     {
         if(!AudioMuteManager.CompletelyMuted)
         {
-            var obj = Resources.Load<GameObject>(_AudioPrefab);
-            _instantiatedObject = GameObjectUtils.Instantiate(obj);
+            _instantiatedObject = GameObjectUtils.Instantiate(Resources.Load<GameObject>(_AudioPrefab));
         }
         else if(_instantiatedObject)
         {

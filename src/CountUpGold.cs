@@ -10,7 +10,6 @@ public class CountUpGold : EventReceiver
 
 	public override void Trigger()
 	{
-		float duration = GetComponent<TimelineEffect>().duration;
-		_CountUpGoldHelper.StartTransition(duration);
+		_CountUpGoldHelper.StartTransition(GetComponent<TimelineEffect>().duration);
 	}
 }

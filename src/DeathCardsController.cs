@@ -44,8 +44,7 @@ public class DeathCardsController : SceneSingleton<DeathCardsController>
 
 		_CommonAudioTimeline.Play(true);
 
-		DeathCard deathCard = GetDeathCard(warriorId);
-		if (deathCard._OverrideVOX == false)
+		if (GetDeathCard(warriorId)._OverrideVOX == false)
 		{
 			_CommonVOXTimeline.Play(true);
 		}

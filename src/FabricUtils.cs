@@ -10,10 +10,9 @@ public class FabricUtils
 
     public static void ClearFabricEventManagerInstance()
     {
-        var ti = typeof( EventManager );
         // Reflection on a private static field; fi is null and SetValue throws if that field name
         // is absent.
-        var fi = ti.GetField( "_instance", BindingFlags.NonPublic | BindingFlags.Static );
+        var fi = typeof( EventManager ).GetField( "_instance", BindingFlags.NonPublic | BindingFlags.Static );
         fi.SetValue( null, null );
     }
 }

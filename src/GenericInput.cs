@@ -131,9 +131,7 @@ public class GenericInput : LazilyCreatedSceneSingleton<GenericInput> {
 	public Vector2 GenericInputPosition() {
 		//First touch!
 		if(Input.touchCount > 0) {
-			var touches = Input.touches;
-			Touch touch = touches[0];
-			return touch.position;
+			return Input.touches[0].position;
 		}
 		return Input.mousePosition;
 	}
