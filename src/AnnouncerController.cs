@@ -13,7 +13,7 @@ public class AnnouncerController : SceneSingleton<AnnouncerController>
     public void PlayAnnoucnement(WarriorType warriorType, bool gacha)
     {
         // Any type other than Opponent uses the local warrior's outfit visuals.
-        var branch = warriorType == WarriorType.Opponent ? SceneSingleton<RoundController>.Instance.ActiveOpponent : WarriorController.LocalWarrior.WarriorOutfit.Visuals;
+        var visuals = warriorType == WarriorType.Opponent ? SceneSingleton<RoundController>.Instance.ActiveOpponent : WarriorController.LocalWarrior.WarriorOutfit.Visuals;
 
         if (_AudioComponent.AudioClip)
         {
@@ -22,7 +22,7 @@ public class AnnouncerController : SceneSingleton<AnnouncerController>
             Resources.UnloadAsset(_AudioComponent.AudioClip);
         }
 
-        var audioAsset = gacha ? branch._GachaAnnouncementAudioClip : branch._AnnouncementAudioClip;
+        var audioAsset = gacha ? visuals._GachaAnnouncementAudioClip : visuals._AnnouncementAudioClip;
 
         // An empty path plays nothing and logs nothing.
         if (!string.IsNullOrEmpty(audioAsset))
@@ -35,7 +35,7 @@ public class AnnouncerController : SceneSingleton<AnnouncerController>
             }
             else
             {
-                Debug.LogWarning(audioAsset + "is null for " + branch._Name);
+                Debug.LogWarning(audioAsset + "is null for " + visuals._Name);
             }
         }
     }

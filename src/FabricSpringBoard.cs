@@ -44,23 +44,23 @@ public class FabricSpringBoard : MonoBehaviour
         if (!fm)
         {
             Debug.Log("FabricSpringBoard::Refresh::Adding New");
-            GameObject o = null;
+            GameObject prefab = null;
             if (AudioMuteManager.CompletelyMuted)
             {
-                o = Resources.Load("Audio_Mute", typeof(GameObject)) as GameObject;
+                prefab = Resources.Load("Audio_Mute", typeof(GameObject)) as GameObject;
                 Debug.Log("FabricSpringBoard::Refresh::Adding Muted");
             }
             else
             {
-                o = Resources.Load("Audio", typeof(GameObject)) as GameObject;
+                prefab = Resources.Load("Audio", typeof(GameObject)) as GameObject;
                 Debug.Log("FabricSpringBoard::Refresh::Adding Normal");
             }
 
             // If the prefab is missing, LastLoadedFabricManager keeps its previous value.
-            if (o)
+            if (prefab)
             {
-                GameObject fm_correct = UnityEngine.Object.Instantiate(o) as GameObject;
-                LastLoadedFabricManager = fm_correct.GetComponent<FabricManager>();
+                GameObject prefabInstance = UnityEngine.Object.Instantiate(prefab) as GameObject;
+                LastLoadedFabricManager = prefabInstance.GetComponent<FabricManager>();
             }
         }
         else
@@ -86,11 +86,11 @@ public class FabricSpringBoard : MonoBehaviour
     {
         // FindObjectsOfTypeAll also returns inactive objects, so those hidden in the hierarchy are
         // skipped and the first other match wins.
-        FabricManager[] a = Resources.FindObjectsOfTypeAll(typeof(FabricManager)) as FabricManager[];
-        for (int i = 0; i < a.Length; i++)
+        FabricManager[] fabricManagers = Resources.FindObjectsOfTypeAll(typeof(FabricManager)) as FabricManager[];
+        for (int i = 0; i < fabricManagers.Length; i++)
         {
-            if (a[i].gameObject != null && a[i].hideFlags != HideFlags.HideInHierarchy)
-                return a[i];
+            if (fabricManagers[i].gameObject != null && fabricManagers[i].hideFlags != HideFlags.HideInHierarchy)
+                return fabricManagers[i];
         }
         return null;
     }
