@@ -161,11 +161,11 @@ public class FightDifficultyInstance
 			return InputResult.TooSoonButOK;
 		}
 
-		var ourInputState = _inputLogic[(int)playerId];
+		var ourInputLogic = _inputLogic[(int)playerId];
 
-		if (ourInputState._InputState == InputState.Enabled)
+		if (ourInputLogic._InputState == InputState.Enabled)
 		{
-			ourInputState._InputState = InputState.Pressed;
+			ourInputLogic._InputState = InputState.Pressed;
 			if (_state == State.Steady)
 			{
 				// this was too soon, cut the steady time so fight comes within 2 s to speed up state

@@ -32,9 +32,9 @@ public class GenericInput : LazilyCreatedSceneSingleton<GenericInput> {
 		get {
 			float deltaTimeTotal = 0f;
 			Vector3 res = Vector3.zero;
-			foreach (AccelerationEvent c in Input.accelerationEvents) {
-				res += c.acceleration * c.deltaTime;
-				deltaTimeTotal += c.deltaTime;
+			foreach (AccelerationEvent accelerationEvent in Input.accelerationEvents) {
+				res += accelerationEvent.acceleration * accelerationEvent.deltaTime;
+				deltaTimeTotal += accelerationEvent.deltaTime;
 			}
 
 			// With no events this frame the result stays zero instead of dividing by zero.

@@ -149,10 +149,10 @@ public class MinionWarriorRoundData : RoundData
 
 	public override FightData GetFight()
 	{
-		int iterationType = (_RampType == RampType.PerRound ? _currentRound : _totalKills);
+		int rampIteration = (_RampType == RampType.PerRound ? _currentRound : _totalKills);
 		// The progress fraction is clamped to 0..1. Example: with PerRound and
 		// _NumberOfRoundToSlope set to 10, round 5 evaluates the curve at 0.5.
-		float difficulty = _DifficultySlope.Evaluate(Mathf.Clamp01((float)iterationType / _NumberOfRoundToSlope));
+		float difficulty = _DifficultySlope.Evaluate(Mathf.Clamp01((float)rampIteration / _NumberOfRoundToSlope));
 
 		if(!SelfInstantiatingSingleton<PlayerProgress>.Instance.HasSeenTutorial(TutorialSection.HowToPlay))
 		{
