@@ -30,7 +30,7 @@ public class VoiceManager : SceneSingleton<VoiceManager>
 
 		// FindObjectsOfTypeAll also returns assets and hidden objects, hence the hideFlags filter
 		// below.
-		PlayVOXSound[] availableVoxSounds = Resources.FindObjectsOfTypeAll<PlayVOXSound>() as PlayVOXSound[];
+		PlayVOXSound[] availableVoxSounds = Resources.FindObjectsOfTypeAll<PlayVOXSound>();
 
 		for (int i = 0; i < availableVoxSounds.Length; i++)
 		{

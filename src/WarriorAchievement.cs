@@ -42,8 +42,7 @@ public abstract class WarriorAchievement : ConfigDiffObject
     /// </summary>
     public float GetProgress()
     {
-        var progress = _isScorePersisted ? (float)State._Progress / (float)_ProgressNeeded : (float)State._Progress;
-        return progress;
+        return _isScorePersisted ? (float)State._Progress / _ProgressNeeded : State._Progress;
     }
 
     /// <summary>
