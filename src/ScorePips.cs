@@ -21,7 +21,7 @@ public class ScorePips : MonoBehaviour
 		Vector3 pipPos = Vector3.zero;
 		// Player 2's row runs the other way, e.g. with a spacing of 37, pips sit at x = 0, -37 and
 		// -74.
-		_Spacing = _Player == 0 ? _Spacing : -_Spacing;
+		_Spacing = _Player == PlayerId.Player1 ? _Spacing : -_Spacing;
 
 		_pips = new ScorePip[_NumberOfPips];
 		for (int i = 0; i < _NumberOfPips; i++)
@@ -39,7 +39,7 @@ public class ScorePips : MonoBehaviour
 	private void Update()
 	{
 		// Converts a score to a zero-based pip index, so a score of 0 gives -1, meaning no pip.
-		int scoreToTrigger = _Player == 0 ? LazilyCreatedSceneSingleton<RuntimeStats>.Instance._Player1Score - 1 : LazilyCreatedSceneSingleton<RuntimeStats>.Instance._Player2Score - 1;
+		int scoreToTrigger = _Player == PlayerId.Player1 ? LazilyCreatedSceneSingleton<RuntimeStats>.Instance._Player1Score - 1 : LazilyCreatedSceneSingleton<RuntimeStats>.Instance._Player2Score - 1;
 		// This row stops updating once its player's pip index is past the last pip.
 		if (scoreToTrigger > _pips.Length - 1)
         {
