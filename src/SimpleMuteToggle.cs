@@ -6,22 +6,22 @@ public class SimpleMuteToggle : EventReceiver
 	/// 1 means sound is on and 0 means muted, so the value can be used directly as the listener
 	/// volume.
 	/// </summary>
-	int muted = 1;
+	int soundOn = 1;
 	
 	void Start()
 	{
-		muted = PlayerPrefs.GetInt("Mute", 1);
+		soundOn = PlayerPrefs.GetInt("Mute", 1);
 		
-		AudioListener.volume = muted;
+		AudioListener.volume = soundOn;
 	}
 	
 	public override void Trigger()
 	{
 		// Toggles between 0 and 1, and the result is saved so it persists between runs.
-		muted = 1 - muted;
+		soundOn = 1 - soundOn;
 		
-		PlayerPrefs.SetInt("Mute", muted);
+		PlayerPrefs.SetInt("Mute", soundOn);
 		
-		AudioListener.volume = muted;
+		AudioListener.volume = soundOn;
 	}
 }

@@ -10,16 +10,16 @@ public class ToggleMuteAudio : MonoBehaviour
     /// </summary>
     void Awake()
     {
-        var t = GetComponent<NGUIToggleButton>();
+        var toggle = GetComponent<NGUIToggleButton>();
 
-        t.StartingState = (AudioMuteManager.GetMutedState(_MuteType) ? ToggleState.OFF : ToggleState.ON);
+        toggle.StartingState = (AudioMuteManager.GetMutedState(_MuteType) ? ToggleState.OFF : ToggleState.ON);
 
-        t._ToggleON.Trigger.Triggered += () =>
+        toggle._ToggleON.Trigger.Triggered += () =>
         {
             AudioMuteManager.SetMutedState(_MuteType, true);
         };
 
-        t._ToggleOFF.Trigger.Triggered += () =>
+        toggle._ToggleOFF.Trigger.Triggered += () =>
         {
             AudioMuteManager.SetMutedState(_MuteType, false);
         };

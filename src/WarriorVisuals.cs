@@ -62,9 +62,9 @@ public class WarriorVisuals : ConfigDiffObject
 	/// </summary>
 	public void CleanAfterBattle()
 	{
-		foreach( WarriorOutfit o in _Outfits ) 
+		foreach( WarriorOutfit outfit in _Outfits ) 
 		{
-			o.ReleaseAllAssets();
+			outfit.ReleaseAllAssets();
 		}
 	}
 
