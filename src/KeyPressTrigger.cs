@@ -32,18 +32,18 @@ public class KeyPressTrigger : EventTrigger
 		if(inverse)
 		{
 			// Check if any keyboard key is anydown and if it's ANY of them return true
-			bool allowTrigger = false;
+			bool listedKeyDown = false;
 			
 			for(int i = 0; i < keys.Length; i++)
 			{
 				if(Input.GetKeyDown(keys[i]))
 				{
-					allowTrigger = true;
+					listedKeyDown = true;
 				}
 			}
 			
 			// Any listed key pressed this frame stops the inverse trigger from firing.
-			if(AnyKeyboardKeyDown() && !allowTrigger)
+			if(AnyKeyboardKeyDown() && !listedKeyDown)
 			{
 				if(!inverseTriggered)
 				{
