@@ -469,7 +469,7 @@ public class ChangeDynamicMixerPreset : EventReceiver
 
             int itemIndex = UnityEngine.Random.Range(0, timelineList.Count);
 
-            Timeline curTimeline = timelineList[itemIndex] as Timeline;
+            Timeline curTimeline = timelineList[itemIndex];
             if (curTimeline != null)
             {
                 curTimeline.Play(playFromStart);

@@ -56,7 +56,7 @@ public class ParentConstaint : MonoBehaviour
         _prePosition = _cachedTransform.position;
 		
 		// Multiplier for averaging. For example, 4 targets give 0.25.
-		_averageMultiplier = 1.0f / (float)_cachedTargetTransforms.Length;
+		_averageMultiplier = 1.0f / _cachedTargetTransforms.Length;
     }
 
     void LateUpdate()
@@ -91,7 +91,7 @@ public class ParentConstaint : MonoBehaviour
 			}
 			
 			_cachedTransform = transform;
-			_averageMultiplier = 1.0f / (float)_cachedTargetTransforms.Length;
+			_averageMultiplier = 1.0f / _cachedTargetTransforms.Length;
 		}
 		
 		if(_TranslateX || _TranslateY || _TranslateZ) {
