@@ -13,7 +13,7 @@ public class SetWidgetToFillScreen : MonoBehaviour
 		_uiWidget = GetComponent<UIWidget>();
 		UIRoot uiRoot = NGUITools.FindInParents<UIRoot>(gameObject);
 		// Converts screen pixels into the UIRoot's fixed-height units, doubled.
-		scale = (float)uiRoot.fixedSize*2 / ((float)Screen.height);
+		scale = (float)uiRoot.fixedSize*2 / Screen.height;
 	}
 	
 	// Update is called once per frame

@@ -8,9 +8,8 @@ public class TouchTrigger : EventTrigger
 		// Check for touches or clicks
 		if(Input.touchCount > 0)
 		{
-			Touch[] touches = Input.touches;
 			// Only the first touch is checked, and only on the frame it begins.
-			Touch firstTouch = touches[0];
+			Touch firstTouch = Input.touches[0];
 			
 			if(firstTouch.phase == TouchPhase.Began)
 			{
