@@ -1,21 +1,21 @@
 using UnityEngine;
 
 public class maintainLocalRotation : MonoBehaviour {
-    private Vector3 currentLocalRotation;
+    private Vector3 worldRotation;
 
     void Awake() {
         // Captures world rotation once and reapplies it every LateUpdate, so parent rotation never
         // turns this object.
-        currentLocalRotation = transform.eulerAngles;
-        DoIt();
+        worldRotation = transform.eulerAngles;
+        ApplyWorldRotation();
     }
 
-    private void DoIt ()
+    private void ApplyWorldRotation ()
     {
-            transform.eulerAngles = currentLocalRotation;
+            transform.eulerAngles = worldRotation;
     }
 
     void LateUpdate() {
-        DoIt();
+        ApplyWorldRotation();
     }
 }
