@@ -380,12 +380,12 @@ public class ConfigDiffManager : MonoBehaviour
             }
             else
             {
-                if(PlayerProgress.Instance.TimeForNextABTextPull < DateTime.UtcNow)
+                if(PlayerProgress.Instance.TimeForNextABTestPull < DateTime.UtcNow)
                 {
                     LoginIfNeededAndDownloadConfig();
                     // The next pull time is set at request time, so a failed download still waits
                     // the full interval.
-                    PlayerProgress.Instance.TimeForNextABTextPull = DateTime.UtcNow.AddMinutes(SingletonAsset<GlobalGameSettings>.Instance._TimeBetweenABPullsMins);
+                    PlayerProgress.Instance.TimeForNextABTestPull = DateTime.UtcNow.AddMinutes(SingletonAsset<GlobalGameSettings>.Instance._TimeBetweenABPullsMins);
                 }
             }
 

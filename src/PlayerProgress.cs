@@ -210,7 +210,7 @@ public class PlayerProgress : SelfInstantiatingSingleton<PlayerProgress>, ISavea
         }
     }
 
-    public DateTime TimeForNextABTextPull
+    public DateTime TimeForNextABTestPull
     {
         get { return _data._TimeForNextABTestPull; }
         set { _data._TimeForNextABTestPull = value; }

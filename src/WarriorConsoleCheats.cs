@@ -203,7 +203,7 @@ public static class WarriorConsoleCheats
 	[CommandHandler]
 	public static void ForceABTestUpdate()
 	{
-		SelfInstantiatingSingleton<PlayerProgress>.Instance.TimeForNextABTextPull = System.DateTime.UtcNow;
+		SelfInstantiatingSingleton<PlayerProgress>.Instance.TimeForNextABTestPull = System.DateTime.UtcNow;
 	}
 
 	#region Locale Switching

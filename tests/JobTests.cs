@@ -334,7 +334,7 @@ public class JobTests
 		using (World w = new World(null, ServiceRuleTests.Good).Start())
 		{
 			Assert.True(w.Until(() => w.Label("SummonCost") == "Summon cost: 500"));
-			Assert.InRange((w.Progress.TimeForNextABTextPull - DateTime.UtcNow).TotalMinutes, 4.9, 5);
+			Assert.InRange((w.Progress.TimeForNextABTestPull - DateTime.UtcNow).TotalMinutes, 4.9, 5);
 		}
 	}
 

@@ -26,7 +26,7 @@ public class SaveRuleTests
 		p.UnlockWarrior(AvailableWarriors.Instance.GetWarriorByName("Warrior6"));
 		p.SelectedWarrior = AvailableWarriors.Instance.GetWarriorByName("Warrior6");
 		p.SeenTutorialSection(TutorialSection.Summon);
-		p.TimeForNextABTextPull = chest.AddHours(1);
+		p.TimeForNextABTestPull = chest.AddHours(1);
 		p.TimeForNextChest = chest;
 		p.TimeForNextVideoReward = chest.AddHours(2);
 		AchievementState state = AchievementsSaveGame.Instance.GetState("SessionKills");
@@ -53,7 +53,7 @@ public class SaveRuleTests
 			Assert.Equal("Warrior6", p.SelectedWarrior._Name);
 			Assert.True(p.HasSeenTutorial(TutorialSection.Summon));
 			Assert.False(p.HasSeenTutorial(TutorialSection.HowToPlay));
-			Assert.Equal(chest.AddHours(1), p.TimeForNextABTextPull.ToUniversalTime());
+			Assert.Equal(chest.AddHours(1), p.TimeForNextABTestPull.ToUniversalTime());
 			Assert.Equal(chest, p.TimeForNextChest.ToUniversalTime());
 			Assert.Equal(chest.AddHours(2), p.TimeForNextVideoReward.ToUniversalTime());
 			state = AchievementsSaveGame.Instance.GetState("SessionKills");

@@ -155,7 +155,7 @@ public class ServiceRuleTests
 	{
 		World first = new World();
 		// No A/B download of its own during the test.
-		first.Progress.TimeForNextABTextPull = DateTime.UtcNow.AddDays(1);
+		first.Progress.TimeForNextABTestPull = DateTime.UtcNow.AddDays(1);
 		Assert.Null(Login(first));
 		string auid = AnonymousIdentityProvider.AnonymousUserID;
 		string session = Identity.SessionToken;
@@ -167,7 +167,7 @@ public class ServiceRuleTests
 
 		using (World w = first.Restart())
 		{
-			w.Progress.TimeForNextABTextPull = DateTime.UtcNow.AddDays(1);
+			w.Progress.TimeForNextABTestPull = DateTime.UtcNow.AddDays(1);
 			Assert.False(Identity.IsLoggedIn);
 			Assert.Null(Login(w));
 			Assert.Equal(auid, AnonymousIdentityProvider.AnonymousUserID);
@@ -182,7 +182,7 @@ public class ServiceRuleTests
 	{
 		using (World w = new World())
 		{
-			w.Progress.TimeForNextABTextPull = DateTime.UtcNow.AddDays(1);
+			w.Progress.TimeForNextABTestPull = DateTime.UtcNow.AddDays(1);
 			AnonymousIdentityProvider.AnonymousUserID = "nobody";
 			Assert.Equal(Identity.FailureMode.FailedToLoginToIdentity, Login(w));
 			Assert.False(Identity.IsLoggedIn);
