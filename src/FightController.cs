@@ -21,7 +21,7 @@ public class FightController : SceneSingleton<FightController>
 	/// <summary>
 	/// Recorded for a player who never pressed; SetLabelToStat shows 10 or more as the no-tap text.
 	/// </summary>
-	private const float NoTapTime = 10f;
+	public const float NoTapTime = 10f;
 
 	private FightDifficultyInstance _fight;
 	private float _finishTimer;

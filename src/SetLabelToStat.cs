@@ -74,7 +74,7 @@ public class SetLabelToStat : MonoBehaviour
 	{
 		if(value > 0f)
 		{
-			if(value < 10f)
+			if(value < FightController.NoTapTime)
 			{
 				Label.text = _initialString.SetOrReplaceHashes(value.ToString("f3"));
 			}
